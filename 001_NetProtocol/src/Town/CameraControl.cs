@@ -1,0 +1,14 @@
+public class CameraData
+{
+    public enum Type
+    {
+        Normal,
+        Battle,
+    }
+}
+
+public class CameraControl
+{
+    public static readonly CameraControl instance = new CameraControl();
+    public CameraData.Type type = CameraData.Type.Normal;
+}
