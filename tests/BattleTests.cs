@@ -243,6 +243,40 @@ public class BattleTests
     }
 
     [Fact]
+    public void SummonPartner_MoreThanTheCapInOneCast_SummonsNothing()
+    {
+        Fresh();
+        var data = HeroManager.instance.GetHeroDataClone(1003);
+        var layout = LitJson.JsonMapper.ToObject(data.effects[0].data.ToJson());
+        layout["amount"] = 3;
+        data.effects = new List<Dynamic_MonoBehaviour> { new Dynamic_MonoBehaviour(layout) };
+        var caller = Build(data, 1);
+        caller.actions[0].Do(caller);
+        Assert.DoesNotContain(Hero.allHeros, h => h.isSummoned);
+        Assert.Empty(caller.GetComponents<SummonMaxAmount>());
+    }
+
+    [Fact]
+    public void SummonMaxAmount_DoesNotCountASummonThatLostItsMark()
+    {
+        Fresh();
+        var caller = Build(1003, 1);
+        caller.actions[0].Do(caller);
+        caller.actions[0].Do(caller);               // at the cap of 2
+        UnityEngine.Object.DestroyImmediate(Hero.allHeros.First(h => h.isSummoned).GetComponent<Summoned>());
+        caller.actions[0].Do(caller);
+        Assert.Equal(3, Hero.allHeros.Count(h => h.isSummoned && h.state == HeroState.NORMAL));
+        Assert.Equal(2, caller.GetComponents<SummonMaxAmount>().Single().count);
+    }
+
+    [Theory]
+    [InlineData(1, 1)] [InlineData(3, 2)] [InlineData(4, 3)] [InlineData(6, 3)] [InlineData(7, 4)] [InlineData(10, 4)] [InlineData(11, 5)]
+    public void HeroGradeColor_ByGradeBand(int grade, int color)
+    {
+        Assert.Equal(color, HeroManager.instance.GetHeroGradeColor(grade));
+    }
+
+    [Fact]
     public void Summoned_DiesAfterItsDuration()
     {
         Fresh();

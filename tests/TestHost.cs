@@ -22,9 +22,39 @@ public static class TestHost
     /// <summary>Boots once per test run; later calls only settle.</summary>
     public static void Boot(bool startServers = true)
     {
-        if (!hooked) { hooked = true; Debug.logged += l => { lock (log) log.Add(l); }; }
+        if (!hooked)
+        {
+            hooked = true;
+            Debug.logged += l => { lock (log) log.Add(l); };
+            GameConfig.Load();
+            // Another run (a Player, other tests) may hold the settings' ports: then the servers take free ones.
+            if (startServers && (Port(GameConfig.GAMEPORT) == 0 || Port(GameConfig.BINDPORT) == 0 || Port(new Uri(GameConfig.HOST).Port) == 0))
+            {
+                portsMoved = true;
+                GameConfig.GAMEPORT = Port(0);
+                GameConfig.BINDPORT = Port(0);
+                GameConfig.HOST = "http://" + GameConfig.IP + ":" + Port(0) + "/";
+            }
+        }
         Host.Boot(startServers);
         Host.Settle();
+    }
+
+    /// <summary>True when the servers run on free ports instead of the settings' ones.</summary>
+    public static bool portsMoved;
+
+    /// <summary>The port (a free one for 0) if it can be bound on 127.0.0.1 now, else 0.</summary>
+    static int Port(int port)
+    {
+        try
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, port);
+            l.Start();
+            port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+        catch (System.Net.Sockets.SocketException) { return 0; }
     }
 
     /// <summary>Debug lines logged since the last ClearLog (e.g. "[notify] NAME").</summary>

@@ -11,6 +11,7 @@ public class TownTests
     static WebTownUI Town()
     {
         TestHost.Boot();
+        if (TestHost.Find("WebTownUI") == null) TestHost.Notify(TownMediator.SHOW_TOWNUI);
         var t = TestHost.Find<WebTownUI>("WebTownUI");
         Assert.NotNull(t);
         return t;
@@ -57,9 +58,24 @@ public class TownTests
         Assert.True(Active("btnActivity/goShowActivity")); // activity task 20001
         Assert.True(Active("sign/goShowSign"));            // activity 2000 claimable
         Assert.True(Active("btnActivity/shineShow"));      // activity 1000 present
-        NewActivityManager.instance.activityList.RemoveAll(a => a.id == 1000);
-        TestHost.Find<WebTownUI>("WebTownUI").ShowShineShow();
+        // 35001 replaces the whole list (activity 1000 ended), 35002 only updates the activities it carries
+        var acts = Servers.Program.game.activities;
+        var a1000 = acts.Find(a => a.id == 1000);
+        acts.Remove(a1000);
+        Basic.Managers.ProtocolManager.Send(35001);
+        TestHost.Settle();
         Assert.False(Active("btnActivity/shineShow"));
+        Assert.True(Active("btnActivity/activityShow"));
+        acts.Find(a => a.id == 2000).status = 2;
+        acts.Add(a1000);
+        Basic.Managers.ProtocolManager.Send(35002);
+        TestHost.Settle();
+        Assert.False(Active("btnActivity/activityShow"));
+        Assert.True(Active("btnActivity/shineShow"));
+        Assert.False(SignInManager.instance.isOperate);
+        acts.Find(a => a.id == 2000).status = 1;
+        Basic.Managers.ProtocolManager.Send(35001);
+        TestHost.Settle();
     }
 
     [Fact]
@@ -156,6 +172,28 @@ public class TownTests
         TestHost.Click("GUI_Alert/btnOk");
         TestHost.Click("DownGiftPanel/Mask");
         Assert.Null(TestHost.Find("DownGiftPanel"));
+        TestHost.Wait(Hint.duration + 0.1f); // the hint goes
+    }
+
+    [Fact]
+    public void ReopenDuringDownloadFollowsItAndClaimsOnce()
+    {
+        FreshPrefs();
+        Town();
+        ResetTasks(1);
+        TestHost.Notify(TownMediator.SHOW_DOWN_GIFT_PANEL);
+        TestHost.ClearLog();
+        TestHost.Click("DownGiftPanel/_btnDownload");
+        TestHost.Click("DownGiftPanel/Mask");
+        Assert.Null(TestHost.Find("DownGiftPanel"));
+        TestHost.Notify(TownMediator.SHOW_DOWN_GIFT_PANEL);
+        Assert.True(Active("DownGiftPanel/progressBar"));
+        RunUntil(() => !VersionHelper.instance.IsDownloading());
+        Assert.True(Active("DownGiftPanel/_goldBoxOpen"));
+        Assert.Single(TestHost.Log, l => l.Contains("[hint] Exp +50"));
+        Assert.False(TestHost.Logged("[exception]"));
+        TestHost.Click("DownGiftPanel/_btnClose");
+        TestHost.Wait(Hint.duration + 0.1f);
     }
 
     [Fact]
@@ -177,6 +215,27 @@ public class TownTests
         RunUntil(() => done);
         Assert.True(vh.IsFinishDownloadGift());
         Assert.Empty(vh.DownloadLevelAssetBundle(9, null)); // all there
+    }
+
+    [Fact]
+    public void CdnDownGivesHintAndNoGift()
+    {
+        FreshPrefs();
+        Town();
+        string host = GameConfig.HOST;
+        GameConfig.HOST = "http://127.0.0.1:1/";
+        try
+        {
+            TestHost.Notify(TownMediator.SHOW_DOWN_GIFT_PANEL);
+            TestHost.ClearLog();
+            TestHost.Click("DownGiftPanel/_btnDownload");
+            Assert.True(TestHost.Logged("[hint] Download failed"));
+            Assert.False(VersionHelper.instance.IsDownloading() || VersionHelper.instance.IsFinishDownloadGift());
+            Assert.True(Active("DownGiftPanel/_goldBoxClose"));
+            TestHost.Click("DownGiftPanel/Mask");
+            TestHost.Wait(Hint.duration + 0.1f);
+        }
+        finally { GameConfig.HOST = host; }
     }
 
     static int Claim(params int[] ids)

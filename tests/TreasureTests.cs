@@ -154,12 +154,14 @@ public class TreasureTests
         TestHost.Notify("HIDE_EXCHANGEENERGYBREAD");
 
         TreasureManager.Instance.meTreasureData.energyBread = 6;
+        var team = HeroManager.instance.GetTeamHeroIDs(13);
         Click("TreasureDefTeamPanel/btnPlunder");
         Assert.Equal(20001, TreasureManager.Instance.plunderPlayerId);
         Assert.Equal(3, TreasureManager.Instance.nowPlunderHeroList.Length);
         PickHeroes(1); // the Treasure team 1001,1003,1005 is preselected; add 1002
         Assert.Equal(new[] { 1001, 1002, 1003, 1005 }, HeroManager.instance.GetTeamHeroIDs(13));
         Assert.True(TestHost.Logged("[notify] ENTER_TREASURE_FIGHT") && Sent(39005));
+        HeroManager.instance.SetTeam(13, team);
     }
 
     [Fact]

@@ -18,9 +18,9 @@ public static class Host
     public static void Boot(bool startServers = true)
     {
         if (booted) return;
-        booted = true;
         if (GameConfig.platformData == null) GameConfig.Load();
         if (startServers) Servers.Program.StartAll();
+        booted = true;
         var main = new GameObject("GameMain").AddComponent<GameMain>();
         Func<bool> booting = () => main && !main.started;
         Engine.idleChecks.Add(booting);

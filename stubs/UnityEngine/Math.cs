@@ -11,7 +11,6 @@ public struct Vector3
     public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-    public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
     public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
     public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
@@ -38,7 +37,6 @@ public struct Color
     public static bool operator !=(Color x, Color y) { return !(x == y); }
     public override bool Equals(object o) { return o is Color c && c == this; }
     public override int GetHashCode() { return (r, g, b, a).GetHashCode(); }
-    public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 }
 
 public static class Mathf

@@ -49,7 +49,7 @@ public static class Resources
 public static class Prefab
 {
     static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
-    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     public static GameObject Build(string file)
     {
@@ -121,14 +121,14 @@ public static class Prefab
 
     internal static FieldInfo FieldOf(Type t, string name)
     {
-        for (; t != null; t = t.BaseType) { var f = t.GetField(name, All | BindingFlags.DeclaredOnly); if (f != null) return f; }
+        for (; t != null; t = t.BaseType) { var f = t.GetField(name, All); if (f != null) return f; }
         return null;
     }
     internal static PropertyInfo PropertyOf(Type t, string name)
     {
         for (; t != null; t = t.BaseType)
         {
-            var p = t.GetProperty(name, All | BindingFlags.DeclaredOnly);
+            var p = t.GetProperty(name, All);
             if (p != null && p.CanWrite) return p;
         }
         return null;
@@ -177,11 +177,6 @@ public static class Prefab
             raw = raw.Substring(1, raw.Length - 2).Replace("\\n", "\n").Replace("\\\"", "\"").Replace("\\\\", "\\");
         if (type == typeof(string) || type == typeof(object)) return raw;
         if (type.IsEnum) return Enum.Parse(type, raw, true);
-        if (type == typeof(Vector3) || type == typeof(Color))
-        {
-            var f = raw.Trim('(', ')').Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).Concat(new[] { 0f, 1f }).ToArray();
-            return type == typeof(Color) ? new Color(f[0], f[1], f[2], f[3]) : (object)new Vector3(f[0], f[1], f[2]);
-        }
         return System.Convert.ChangeType(raw, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
     }
 

@@ -50,14 +50,12 @@ public class DotaModule : Basic.Managers.GameModule
     public static DotaModule current;
     public static float fightTime = 0.5f;
     static readonly System.Func<bool> _running = () => current != null;
-    public MutualDotaData data;
     public List<Hero> myHeroes = new List<Hero>(), oppHeroes = new List<Hero>();
 
     public override void OnAdd(object arg)
     {
         var dota = (MutualDotaData)arg;
         current = this;
-        data = dota;
         MatchManager.Reset();
         Hero.allHeros.Clear();
         DotaProxy.Get().isQuit = false;

@@ -23,7 +23,7 @@ public class FaceBookHelper
 
     public string BINDFACEBOOKID { get { return FB.UserId; } }
 
-    public void logEvent(string name, float valueToSum = 0, Dictionary<string, object> parameters = null)
+    public void logEvent(string name, float? valueToSum = null, Dictionary<string, object> parameters = null)
     {
         FB.LogAppEvent(name, valueToSum, parameters);
     }

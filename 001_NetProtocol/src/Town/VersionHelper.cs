@@ -91,7 +91,11 @@ public class VersionHelper
             _onDone = onDone;
             return new List<IBundleLoader>(_loaders);
         }
-        if (Config == null) return null;
+        if (Config == null)
+        {
+            Hint.Show(Basic.Managers.OTManager.Get("download_failed"));
+            return null;
+        }
         var missing = _LevelBundles(level).FindAll(b => !IsBundleKept(b));
         if (missing.Count == 0)
         {
@@ -116,7 +120,7 @@ public class VersionHelper
         Action done = _onDone;
         _onDone = null;
         _busy = false;
-        if (!ok) Debug.LogError("bundle download failed");
+        if (!ok) Hint.Show(Basic.Managers.OTManager.Get("download_failed"));
         else if (done != null) done();
     }
 

@@ -59,7 +59,7 @@ public class FormationModule : GameModule
     }
 
     /// <summary>The chosen hero ids, in list order.</summary>
-    public List<int> Chosen()
+    List<int> Chosen()
     {
         var chosen = new List<int>();
         for (int i = 0; i < _ids.Count; i++)

@@ -14,7 +14,6 @@ public class GuildManager
 
     static GuildManager _instance;
     public static GuildManager instance { get { return _instance ?? (_instance = new GuildManager()); } }
-    public static void Reset() { _instance = null; }
 
     public OneselfData oneselfData = new OneselfData();
     public List<object[]> MemberData = new List<object[]>();

@@ -12,9 +12,8 @@ public class MineTplItem
     public string bgs;
     /// <summary>Dig time in seconds.</summary>
     public int lastTime;
-    /// <summary>[base, per power point], both x100000; [0] main resource, subResSpeed the second one.</summary>
+    /// <summary>Main resource per hour: [base, per power point], both x100000.</summary>
     public int[] mainResSpeed;
-    public int[] subResSpeed;
 }
 
 public class MineCommonTplItem

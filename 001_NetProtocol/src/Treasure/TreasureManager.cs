@@ -14,7 +14,6 @@ public class TreasureManager
 
     static TreasureManager _instance;
     public static TreasureManager Instance { get { return _instance ?? (_instance = new TreasureManager()); } }
-    public static void Reset() { _instance = null; }
 
     public MineTreasureData meTreasureData;
     public PlunderTreasureData nowPlunderTreasure;

@@ -111,3 +111,6 @@ public static class GameEvent
         public const string UPDATE_TOWN_PLAYINFO = "UPDATE_TOWN_PLAYINFO";
     }
 }
+
+// WebTownUI 与 EnterTreasureCmd 都 using Config; 没有别的类型在其中时由此锚定
+namespace Config { internal static class UIFrameworkAnchor { } }
