@@ -85,7 +85,7 @@ public class BattleTests
         Assert.Equal(new[] { 1, 2 }, im.extImunity);
         var knight = Build(1006, 7, 0, 1, 1, 1, 2);
         var nw = knight.GetComponents<NirvanaWatch>().Single();
-        Assert.Equal(2 + 3, nw.maxAttackNum);       // (int)(2 + 2 * 150 * 0.01)
+        Assert.Equal(3, nw.maxAttackNum);           // base at level 1: (int)(2 + 1 * 150 * 0.01)
         Assert.Equal(2.5f, nw.stunRadius, 4);
         Assert.Null(knight.GetComponents<OnPreDieDoAction>().Single().action);   // no action in that slot
     }
@@ -221,7 +221,7 @@ public class BattleTests
         Assert.All(live, h => { Assert.Equal(2, h.grade); Assert.Equal(3, h.dynamicData.level); Assert.Equal(new Vector3(-1, 0, 1), h.position); });
         var rec = MatchManager.instance.match.record;
         Assert.Equal(3, rec.Count);
-        Assert.Equal((short)(1 + 10000000 + 100 * (before + 2)), rec[2].id);
+        Assert.Equal(1 + 10000 + 100 * (before + 2), rec[2].id);   // short ids: on the owner's side (positive)
 
         // replay: the same ids and positions come from the record, without the cap
         var replay = new Match();
@@ -240,6 +240,8 @@ public class BattleTests
         Frames(0.1f);
         Assert.DoesNotContain(Hero.allHeros, h => h.isSummoned);
         DotaProxy.Get().isReplay = false;
+        Build(1003, 5, 1, 1, 1, 2).actions.Single(a => a.skillPos == SkillPos.SKILL2).Do(enemy);
+        Assert.Equal(-1 - 10000 - 100 * (before + 3), MatchManager.instance.match.record.Last().id);   // the other side: negative
     }
 
     [Fact]

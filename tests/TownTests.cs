@@ -76,6 +76,9 @@ public class TownTests
         acts.Find(a => a.id == 2000).status = 1;
         Basic.Managers.ProtocolManager.Send(35001);
         TestHost.Settle();
+        UnityEngine.Object.DestroyImmediate(Town().gameObject); // a newly opened town shows the claimable activity too
+        Town();
+        Assert.True(Active("btnActivity/activityShow"));
     }
 
     [Fact]
@@ -90,6 +93,8 @@ public class TownTests
         Assert.False(Audio.sfxActive);
         GamePrefs.Load(); // restart: prefs come back from the file
         Assert.Equal(0, GamePrefs.GetInt("music_active"));
+        UnityEngine.Object.DestroyImmediate(town); // its dispose unhooks every button, first recharge too
+        Assert.All(town.GetComponentsInChildren<UIEventListener>(true), l => Assert.Null(l.onClick));
         UnityEngine.Object.DestroyImmediate(town.gameObject);
         TestHost.Notify(TownMediator.SHOW_TOWNUI);
         town = Town();
@@ -107,7 +112,7 @@ public class TownTests
         Assert.True(TestHost.Logged("[notify] SHOW_FIRSTRECHARGE_PANEL"));
         Assert.False(Active("WebTownUI/bottom"));
         Assert.False(Active("WebTownUI/chat"));
-        Assert.False(Active("firstRechargeBtn/firstRechargeFx"));
+        Assert.False(Active("firstRechargeBtn/firstRechargeFx") || Active("top/horn"));
         Assert.True(Active("WebTownUI/center"));
         TestHost.Notify(TownMediator.PUSH_TOWNUI_STATE, "Bar_Menu_DisableTask");
         Assert.True(Active("WebTownUI/bottom"));
@@ -120,6 +125,7 @@ public class TownTests
         TestHost.Notify(TownMediator.POP_TOWNUI_STATE);
         Basic.Managers.EventManager.RemoveListener("BACK_MAIN_SCENE", "BACK_MAIN_SCENE", onBack);
         Assert.True(Active("WebTownUI/bottom") && Active("WebTownUI/chat") && Active("WebTownUI/heroObject"));
+        Assert.True(Active("top/horn")); // the horn shown before the first push comes back
         Assert.Equal(TownUIBase.BASE_DEPTH, town.GetComponent<UIPanel>().depth);
         Assert.Equal(Panel.allPanels.Count == 0, back);
     }

@@ -61,6 +61,14 @@ public class TreasureTests
         Assert.Equal(TimeSpan.FromSeconds(3 * 600 + next).ToString(), Text("BreadTipsPanel/showTime/txtAllRecoverTime"));
         TestHost.Press("TreasurePanel/CommonPanel/BreadObj", false);
         Assert.False(Shown("TreasurePanel/CommonPanel/BreadTipsPanel"));
+
+        // 1250 s since recovery began: 2 of the 4 missing are back, counted once however many ticks pass
+        TreasureManager.Instance.meTreasureData.startRecoverTime -= 1150;
+        TestHost.Press("TreasurePanel/CommonPanel/BreadObj", true);
+        TestHost.Wait(3.5f);
+        next = (int)TimeSpan.Parse(Text("BreadTipsPanel/showTime/txtNextBreadTime")).TotalSeconds;
+        Assert.Equal(TimeSpan.FromSeconds(600 + next).ToString(), Text("BreadTipsPanel/showTime/txtAllRecoverTime"));
+        TestHost.Press("TreasurePanel/CommonPanel/BreadObj", false);
     }
 
     [Fact]
@@ -108,6 +116,21 @@ public class TreasureTests
         Assert.Equal(new[] { 1005 }, Program.game.treasure.mines[0].heroes);
         Assert.Null(TreasureMediator.Get<TreasureMineTeamPanel>());
         Assert.Equal("30", Text(Card + "0/MineItem/txtSpeed"));
+    }
+
+    [Fact]
+    public void HelperButtonsShowTheHelpersTeams()
+    {
+        Open();
+        var mine = Program.game.treasure.mines[0];
+        mine.helpers = mine.helpers.Append(new MineTeamData { playerName = "Tilde", heroIds = new EnemyHeroList[0] }).ToArray();
+        ProtocolManager.Send(39001);
+        TestHost.Settle();
+        Click(Card + "1/MineItem/btnHero1");
+        Assert.Equal("Oskar", Text("TreasureMineTeamPanel/txtName"));
+        Assert.False(Shown("TreasureMineTeamPanel/btnReset"));
+        Click(Card + "1/MineItem/btnHero2");
+        Assert.Equal("Tilde", Text("TreasureMineTeamPanel/txtName"));
     }
 
     [Fact]
@@ -213,7 +236,7 @@ public class TreasureTests
         Click("TreasureInvitePanel/DragPanel/Container/InviteMemberItem2/btnToggle");
         Assert.Equal("2", Text("TreasureInvitePanel/txtInviteNum"));
         Click("TreasureInvitePanel/btnComfirm");
-        Assert.Equal("Mira Oskar ...", Text("TreasureInviteAlert/txtMember"));
+        Assert.Equal("Mira Oskar ", Text("TreasureInviteAlert/txtMember"));
         TestHost.Type("TreasureInviteAlert/Input", "come dig");
         Click("TreasureInviteAlert/btnConfirm");
         Send_msg_updateUp msg = Program.game.lastChat;

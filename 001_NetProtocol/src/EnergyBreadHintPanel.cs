@@ -47,9 +47,10 @@ class EnergyBreadHintPanel : MonoBehaviour
 					int timespace = TPLManager.instance.mineCommonTplItem[0].energyRecovery;
 					// Elapsed seconds since recovery started, truncated to whole seconds.
 					int AddTime = (int)TimeManager.instance.GetTimeInterval(_meMineData.startRecoverTime);
-					// Adds whole recovered points to the shared data on every tick. Example:
-					// energyRecovery 600 and 1250 s elapsed add 2 points.
+					// Adds whole recovered points to the shared data and moves the recovery start on by
+					// those periods. Example: energyRecovery 600 and 1250 s elapsed add 2 points.
 					_meMineData.energyBread += AddTime / timespace;
+					_meMineData.startRecoverTime += AddTime / timespace * timespace;
 					// Seconds left in the current period. With 1250 s and a 600 s period, 600 - 50
 					// = 550.
 					int nextBreadTime = timespace - (AddTime % timespace);

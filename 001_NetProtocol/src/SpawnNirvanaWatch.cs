@@ -21,8 +21,8 @@ public class SpawnNirvanaWatch : SpawnPassiveAbility
 		watch.isMagic = layout.GetBool("isMagic");
 		// Unlike the stun values, lifeTime is not scaled by 0.01.
 		watch.lifeTime = layout.GetInt("lifeTime");
-        // Level 1 counts as 1, e.g. base 2, delta 150, levelIndex 1 gives 2 + 3.0 = 5.
-        watch.maxAttackNum = (int)(layout.GetInt("baseAttackNum") + (levelIndex + 1) * layout.GetInt("detalAttackNum") * 0.01f) ;
+        // Base at level 1, e.g. base 2, delta 150, levelIndex 1 gives 2 + 1.5, so 3.
+        watch.maxAttackNum = (int)(layout.GetInt("baseAttackNum") + levelIndex * layout.GetInt("detalAttackNum") * 0.01f) ;
         watch.maxCount = layout.GetInt("maxCount");
         watch.baseHealty = layout.GetInt("baseHealty");
         watch.deltaHealtyByLv = layout.GetInt("deltaHealtyByLv");

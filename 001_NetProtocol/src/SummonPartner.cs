@@ -54,10 +54,10 @@ public class SummonPartner : PartialHitEffect
                 {
                     pivot = attacker;
                 }
-                int max = 10000000;
+                int max = 10000;
                 int incr = 100;
-				// Gives each summon a distinct id step of 100 above 10000000, e.g. the third
-				// summon so far gets 10000200.
+				// Gives each summon a distinct id step of 100 above 10000 (ids are short), e.g. the third
+				// summon so far gets 10200.
 				int summonGeneratedID = max + incr * (HeroManager.instance.summonAmount++);
                 // Mirrors the sign of the attacker's id so the summon's id falls on the same side
                 // as its owner's.

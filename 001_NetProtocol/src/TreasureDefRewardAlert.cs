@@ -25,6 +25,7 @@ public class TreasureDefRewardAlert : Panel
 	{
 		_InitReference();
 		_InitListener();
+		_UpdatePanel();
 	}
 
 	void _InitReference()
@@ -46,8 +47,7 @@ public class TreasureDefRewardAlert : Panel
 	}
 
 	/// <summary>
-	/// Never called in this class, so the amount label keeps its prefab text unless something else
-	/// calls it.
+	/// Shows the bread a defence reward gives (mine common template).
 	/// </summary>
 	void _UpdatePanel()
 	{

@@ -57,7 +57,7 @@ public class TreasureInviteAlert : Panel
 	{
 		List<long> memberList = TreasureManager.Instance.inviteMemberList;
 		// Names are listed only when fewer than all members are selected. At most the first two
-		// names appear, followed by "..." when more than one is selected.
+		// names appear, followed by "..." when more are selected than shown.
 		if (memberList.Count < GuildManager.instance.MemberData.Count)
 		{
 			string strName = string.Empty;
@@ -69,7 +69,7 @@ public class TreasureInviteAlert : Panel
 				}
 
 			}
-			if(memberList.Count > 1) 
+			if(memberList.Count > 2) 
 			{
 				strName += "...";
 			}

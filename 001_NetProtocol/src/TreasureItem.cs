@@ -474,7 +474,7 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
     void _OnClickBtnHero(GameObject go)
     {
         // Only btnHero opens the panel with the reset button. btnHero1 and btnHero2 open it
-        // read-only, and all three buttons show team 0.
+        // read-only for teams 1 and 2.
         switch (go.name)
         {
             case "btnHero":
@@ -482,7 +482,7 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
                 break;
             case "btnHero1":
             case "btnHero2":
-                Facade.Instance.SendNotification("SHOW_TREASURE_MINETEAMPANEL", new TeamData() { mineData = data.mineData, teamData = _data.mineData.teamDatas[0], justCheck = true });
+                Facade.Instance.SendNotification("SHOW_TREASURE_MINETEAMPANEL", new TeamData() { mineData = data.mineData, teamData = _data.mineData.teamDatas[go.name == "btnHero1" ? 1 : 2], justCheck = true });
                 break;
         }
 

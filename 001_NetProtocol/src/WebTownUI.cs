@@ -192,9 +192,6 @@ public class WebTownUI : TownUIBase
         Facade.Instance.SendNotification("SHOW_FIRSTRECHARGE_PANEL");
     }
 
-    /// <summary>
-    /// The first-purchase button's click handler is not removed here, unlike the other buttons.
-    /// </summary>
     protected override void _Dispose()
     {
         Pool.GetComponent<UIEventListener>(btnHero).onClick -= _OnBtnHeroClick;
@@ -204,6 +201,7 @@ public class WebTownUI : TownUIBase
         Pool.GetComponent<UIEventListener>(btnSound).onClick -= _OnBtnSoundClick;
         Pool.GetComponent<UIEventListener>(btnSystemSeting).onClick -= _OnSystemSetingClick;
         Pool.GetComponent<UIEventListener>(btnMail).onClick -= _OnClickBtnMail;
+        Pool.GetComponent<UIEventListener>(_firstRechargeBtn).onClick -= _OnClickFirstRechargeBtn;
 
         Basic.Managers.EventManager.RemoveListener<Action>(NewActivityManager.instance, "EVENT_UPDATE_NEW_ACTIVITY", _OnActivityUpdate);
 

@@ -36,6 +36,7 @@ public class TownMediator : Mediator
         {
             case SHOW_TOWNUI:
                 if (t == null) ViewComponent = Pool.GetUI("WebTownUI").GetComponent<WebTownUI>();
+                Basic.Managers.ProtocolManager.Send(35002); //活动红点: 回复在主城 _Init 加监听之后到
                 return;
             case SHOW_DOWN_GIFT_PANEL:
                 if (_gift == null) _gift = Pool.GetUI("DownGiftPanel").GetComponent<DownGiftPanel>();

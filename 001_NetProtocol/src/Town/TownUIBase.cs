@@ -52,6 +52,7 @@ public abstract class TownUIBase : MonoBehaviour
             _depths.RemoveAt(_depths.Count - 1);
         }
         _SetDepth(_depths.Count > 0 ? _depths[_depths.Count - 1] : BASE_DEPTH);
+        _UpdateState(); //先按剩下的状态布局 (栈空时恢复喇叭), 再检查回城
         CheckBackToTown();
     }
 
