@@ -98,8 +98,10 @@ public static class Engine
         if (o is GameObject g)
         {
             ActiveChanged(g, false);
+            // OnDestroy runs while the siblings and children still live, as in Unity
+            foreach (var c in g.comps.ToArray()) Kill(c);
             foreach (var ch in g.transform.children.ToArray()) DestroyNow(ch.gameObject);
-            foreach (var c in g.comps) Kill(c);
+            foreach (var c in g.comps) c.destroyed = true;
             g.transform.parent?.children.Remove(g.transform);
             objects.Remove(g);
         }
@@ -107,6 +109,7 @@ public static class Engine
         {
             if (c is MonoBehaviour b) SetLive(b, false);
             Kill(c);
+            c.destroyed = true;
             c.gameObject.comps.Remove(c);
         }
         o.destroyed = true;
@@ -118,7 +121,6 @@ public static class Engine
             b.Stop(x => true);
             if (b.awoken) Lifecycle(b, "OnDestroy");
         }
-        c.destroyed = true;
     }
 
     /// <summary>Unity's Instantiate: copies the tree and its serialized fields (public, [SerializeField], auto-property, or
