@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Resources: data files are TextAssets; views are plain-text prefab files (format in
-// CONVENTIONS.md) read by Prefab.Build into asset trees that Instantiate copies.
+// README.md) read by Prefab.Build into asset trees that Instantiate copies.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
