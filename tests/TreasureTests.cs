@@ -126,7 +126,9 @@ public class TreasureTests
         mine.helpers = mine.helpers.Append(new MineTeamData { playerName = "Tilde", heroIds = new EnemyHeroList[0] }).ToArray();
         ProtocolManager.Send(39001);
         TestHost.Settle();
+        TestHost.ClearLog();
         Click(Card + "1/MineItem/btnHero1");
+        Assert.Single(TestHost.Log, l => l.StartsWith("[notify] SHOW_TREASURE_MINETEAMPANEL")); // one per click after a refresh
         Assert.Equal("Oskar", Text("TreasureMineTeamPanel/txtName"));
         Assert.False(Shown("TreasureMineTeamPanel/btnReset"));
         Click(Card + "1/MineItem/btnHero2");

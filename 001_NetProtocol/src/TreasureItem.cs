@@ -120,9 +120,8 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
     private int timeInterval = 1;
 
     /// <summary>
-    /// Each call runs the matching _Init...Reference again. The mine and plunder versions add click
-    /// handlers with +=, so refreshing the same item twice in those modes attaches the handlers
-    /// twice.
+    /// Each call runs the matching _Init...Reference again. Click handlers are assigned, not
+    /// added, so a refreshed item still sends one request per click.
     /// </summary>
     public void UpdateThreasureItem()
     {
@@ -202,14 +201,14 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
                 for (int i = 0; i < btnDispathArr.Length; i++)
                 {
                     btnDispathArr[i] = UIUtil.GetComponentByName<UIButton>(ubs, "btnDispatch" + (i + 1));
-                    Pool.GetComponent<UIEventListener>(btnDispathArr[i]).onClick += new UIEventListener.VoidDelegate(_OnClickDispatch);
+                    Pool.GetComponent<UIEventListener>(btnDispathArr[i]).onClick = new UIEventListener.VoidDelegate(_OnClickDispatch);
                 }
             }
             {
                 for (int i = 0; i < btnSeeHeroArr.Length; i++)
                 {
                     btnSeeHeroArr[i] = UIUtil.GetComponentByName<UIButton>(ubs, "btnSeeHero" + (i + 1));
-                    Pool.GetComponent<UIEventListener>(btnSeeHeroArr[i]).onClick += new UIEventListener.VoidDelegate(_OnClickSeeHero);
+                    Pool.GetComponent<UIEventListener>(btnSeeHeroArr[i]).onClick = new UIEventListener.VoidDelegate(_OnClickSeeHero);
                 }
             }
         }
@@ -233,12 +232,12 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
             _imgResIcon2 = UIUtil.GetComponentByName<UISprite>(ss, "imgResIcon2");
         }
 
-        Pool.GetComponent<UIEventListener>(_btnHero).onClick += new UIEventListener.VoidDelegate(_OnClickBtnHero);
-        Pool.GetComponent<UIEventListener>(_btnHero1).onClick += new UIEventListener.VoidDelegate(_OnClickBtnHero);
-        Pool.GetComponent<UIEventListener>(_btnHero2).onClick += new UIEventListener.VoidDelegate(_OnClickBtnHero);
+        Pool.GetComponent<UIEventListener>(_btnHero).onClick = new UIEventListener.VoidDelegate(_OnClickBtnHero);
+        Pool.GetComponent<UIEventListener>(_btnHero1).onClick = new UIEventListener.VoidDelegate(_OnClickBtnHero);
+        Pool.GetComponent<UIEventListener>(_btnHero2).onClick = new UIEventListener.VoidDelegate(_OnClickBtnHero);
 
-        Pool.GetComponent<UIEventListener>(_btnInvite1).onClick += new UIEventListener.VoidDelegate(_OnClickBtnInvite);
-        Pool.GetComponent<UIEventListener>(_btnInvite2).onClick += new UIEventListener.VoidDelegate(_OnClickBtnInvite);
+        Pool.GetComponent<UIEventListener>(_btnInvite1).onClick = new UIEventListener.VoidDelegate(_OnClickBtnInvite);
+        Pool.GetComponent<UIEventListener>(_btnInvite2).onClick = new UIEventListener.VoidDelegate(_OnClickBtnInvite);
 
         // Assigned rather than added, so only one reward request is sent per click however often
         // the item is refreshed.
@@ -505,7 +504,7 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
             for (int i = 0; i < _btnDefHeroArr.Length; i++)
             {
                 _btnDefHeroArr[i] = UIUtil.GetComponentByName<UIButton>(ubs, "btnDefHero" + (i + 1));
-                Pool.GetComponent<UIEventListener>(_btnDefHeroArr[i]).onClick += new UIEventListener.VoidDelegate(_OnClickBtnDefHero);
+                Pool.GetComponent<UIEventListener>(_btnDefHeroArr[i]).onClick = new UIEventListener.VoidDelegate(_OnClickBtnDefHero);
             }
         }
         {
