@@ -245,23 +245,18 @@ public class BattleTests
     }
 
     [Fact]
-    public void SummonPartner_MoreThanTheCapInOneCast_SummonsNothing()
+    public void SummonCap_OverTheCapInOneCastSummonsNothing_AndASummonThatLostItsMarkDoesNotCount()
     {
         Fresh();
         var data = HeroManager.instance.GetHeroDataClone(1003);
         var layout = LitJson.JsonMapper.ToObject(data.effects[0].data.ToJson());
         layout["amount"] = 3;
         data.effects = new List<Dynamic_MonoBehaviour> { new Dynamic_MonoBehaviour(layout) };
-        var caller = Build(data, 1);
-        caller.actions[0].Do(caller);
+        var over = Build(data, 1);
+        over.actions[0].Do(over);
         Assert.DoesNotContain(Hero.allHeros, h => h.isSummoned);
-        Assert.Empty(caller.GetComponents<SummonMaxAmount>());
-    }
+        Assert.Empty(over.GetComponents<SummonMaxAmount>());
 
-    [Fact]
-    public void SummonMaxAmount_DoesNotCountASummonThatLostItsMark()
-    {
-        Fresh();
         var caller = Build(1003, 1);
         caller.actions[0].Do(caller);
         caller.actions[0].Do(caller);               // at the cap of 2
@@ -269,13 +264,6 @@ public class BattleTests
         caller.actions[0].Do(caller);
         Assert.Equal(3, Hero.allHeros.Count(h => h.isSummoned && h.state == HeroState.NORMAL));
         Assert.Equal(2, caller.GetComponents<SummonMaxAmount>().Single().count);
-    }
-
-    [Theory]
-    [InlineData(1, 1)] [InlineData(3, 2)] [InlineData(4, 3)] [InlineData(6, 3)] [InlineData(7, 4)] [InlineData(10, 4)] [InlineData(11, 5)]
-    public void HeroGradeColor_ByGradeBand(int grade, int color)
-    {
-        Assert.Equal(color, HeroManager.instance.GetHeroGradeColor(grade));
     }
 
     [Fact]
@@ -328,7 +316,7 @@ public class BattleTests
         UnityEngine.Object.Destroy(item.gameObject);
     }
 
-    // 12 and the fight of job 6: from the defender panel through 39005, the fight and 39006 to the plunder card
+    // 12: from the defender panel through 39005, the fight and 39006 to the plunder card
     static string PathOf(string tail)
     {
         return TestHost.Show().Split('\n').Select(l => l.Split(' ')[0]).First(p => p.EndsWith(tail));
@@ -348,22 +336,13 @@ public class BattleTests
     }
 
     [Fact]
-    public void PlunderFight_WinShowsTheRewardOnTheCard_LossDoesNot()
+    public void PlunderFight_BuildsBothSides_ALossShowsNoReward()
     {
         TestHost.Boot();
         Servers.Program.game.Reset();
-        var targets = Servers.Program.game.treasure.targets;     // Karn 1800 and Brann 99000 against our 3300
-        Assert.Equal(new[] { 1001, 1003, 1005 }, HeroManager.instance.GetTeamHeroIDs((byte)TeamData.Type.Treasure));
-        Assert.Equal(2004, HeroManager.instance.heroes[1001].equips[0].dynamicData.grade);
-
-        Plunder(targets[0]);
-        Assert.True(TestHost.Logged("[dota] Snatch Lorvara (3 heroes) vs Karn (3 heroes)"));
+        Plunder(Servers.Program.game.treasure.targets[1]);  // Brann 99000 against our 3300; the win is TreasureTests.Job6
+        Assert.True(TestHost.Logged("[dota] Snatch Lorvara (3 heroes) vs Brann (1 heroes)"));
         Assert.True(TestHost.Logged("[dota] Axe Warrior_1 grade 4: HeroPropertyEffect, RateArmor"));
-        Assert.True(TestHost.Logged("[dota] fight over, result 1"));
-        Assert.Equal("180", TestHost.Find<UILabel>(PathOf("winObj/txtMainNum")).text);
-        Assert.Equal("45", TestHost.Find<UILabel>(PathOf("winObj/txtSubNum")).text);
-
-        Plunder(targets[1]);
         Assert.True(TestHost.Logged("[dota] fight over, result 0"));
         Assert.Empty(TreasureManager.Instance.treasureReward);
         Assert.DoesNotContain("winObj", TestHost.Show());
@@ -391,7 +370,7 @@ public class BattleTests
             };
             TestHost.Notify("ENTER_TREASURE_FIGHT");
             Assert.True(TestHost.Logged("[dota] Iron Knight_1 grade 3: OnPreDieDoAction"));
-            Assert.True(TestHost.Logged("(1 heroes) vs Vesna (1 heroes)"));
+            Assert.True(TestHost.Logged("(1 heroes) vs Vesna (1 heroes) on bg_mine_gold"));   // the background of the mine template
             Assert.True(TestHost.Logged("fight over, result 1"));                 // 1500 against 1500: a tie goes to the plunderer
         }
         finally

@@ -20,7 +20,7 @@ public static class TestHost
     static string Here([CallerFilePath] string path = "") { return path; }
 
     /// <summary>Boots once per test run; later calls only settle.</summary>
-    public static void Boot(bool startServers = true)
+    public static void Boot()
     {
         if (!hooked)
         {
@@ -28,7 +28,7 @@ public static class TestHost
             Debug.logged += l => { lock (log) log.Add(l); };
             GameConfig.Load();
             // Another run (a Player, other tests) may hold the settings' ports: then the servers take free ones.
-            if (startServers && (Port(GameConfig.GAMEPORT) == 0 || Port(GameConfig.BINDPORT) == 0 || Port(new Uri(GameConfig.HOST).Port) == 0))
+            if (Port(GameConfig.GAMEPORT) == 0 || Port(GameConfig.BINDPORT) == 0 || Port(new Uri(GameConfig.HOST).Port) == 0)
             {
                 portsMoved = true;
                 GameConfig.GAMEPORT = Port(0);
@@ -36,7 +36,7 @@ public static class TestHost
                 GameConfig.HOST = "http://" + GameConfig.IP + ":" + Port(0) + "/";
             }
         }
-        Host.Boot(startServers);
+        Host.Boot();
         Host.Settle();
     }
 

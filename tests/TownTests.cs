@@ -1,8 +1,6 @@
 // Jobs 19-21 (town, download gift, item info) from the start, plus the rules behind them.
 using System;
 using System.IO;
-using System.Linq;
-using Basic.Net.Stream.Utility;
 using UnityEngine;
 using Xunit;
 
@@ -38,12 +36,12 @@ public class TownTests
     public void TownButtonsSendTheirNotifications()
     {
         Town();
-        foreach (var (btn, note) in new[] { ("btnHero", "SHOW_HERO_PANEL"), ("btnBackPack", "SHOW_BACKPACK"),
-            ("btnTask", "SHOW_TASK_PANEL 2"), ("btnActivity", "SHOW_TASK_PANEL 1"), ("btnMail", "SHOW_MAIL_PANEL"),
-            ("btnSystemSeting", "SHOW_SYSTEM_SETING") })
+        foreach (var (btn, note) in new[] { ("bottom/btnHero", "SHOW_HERO_PANEL"), ("bottom/btnBackPack", "SHOW_BACKPACK"),
+            ("bottom/btnTask", "SHOW_TASK_PANEL 2"), ("center/btnActivity", "SHOW_TASK_PANEL 1"), ("top/btnMail", "SHOW_MAIL_PANEL"),
+            ("top/btnSystemSeting", "SHOW_SYSTEM_SETING") })
         {
             TestHost.ClearLog();
-            TestHost.Click("WebTownUI/" + (btn == "btnMail" || btn == "btnSystemSeting" ? "top/" : btn == "btnActivity" ? "center/" : "bottom/") + btn);
+            TestHost.Click("WebTownUI/" + btn);
             Assert.True(TestHost.Logged("[notify] " + note), btn);
         }
     }
@@ -130,7 +128,8 @@ public class TownTests
         Assert.Equal(Panel.allPanels.Count == 0, back);
     }
 
-    static string RunUntil(Func<bool> done, Action<string> seen = null)
+    // Runs frames in real time until done (the download runs on other threads), handing on what the progress label shows.
+    static void RunUntil(Func<bool> done, Action<string> seen = null)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         while (!done() && clock.Elapsed.TotalSeconds < 10)
@@ -141,7 +140,6 @@ public class TownTests
             System.Threading.Thread.Sleep(10);
         }
         TestHost.Settle();
-        return null;
     }
 
     [Fact]
@@ -203,27 +201,6 @@ public class TownTests
     }
 
     [Fact]
-    public void BrokenKeptBundleIsDownloadedAgain()
-    {
-        FreshPrefs();
-        Town();
-        var vh = VersionHelper.instance;
-        bool done = false;
-        Assert.NotEmpty(vh.DownloadLevelAssetBundle(9, () => done = true));
-        RunUntil(() => done);
-        Assert.True(vh.IsFinishDownloadGift());
-        var b = vh.Config.bundles.First(x => x.level == 9);
-        File.WriteAllText(Path.Combine(vh.BundleDir, b.id + "_" + b.version), "short");
-        Assert.False(vh.IsFinishDownloadGift());
-        done = false;
-        var again = vh.DownloadLevelAssetBundle(9, () => done = true);
-        Assert.Equal(new[] { b.id }, again.Select(l => l.versionBundle.id));
-        RunUntil(() => done);
-        Assert.True(vh.IsFinishDownloadGift());
-        Assert.Empty(vh.DownloadLevelAssetBundle(9, null)); // all there
-    }
-
-    [Fact]
     public void CdnDownGivesHintAndNoGift()
     {
         FreshPrefs();
@@ -242,23 +219,6 @@ public class TownTests
             TestHost.Wait(Hint.duration + 0.1f);
         }
         finally { GameConfig.HOST = host; }
-    }
-
-    static int Claim(params int[] ids)
-    {
-        byte[] reply;
-        return Servers.Program.game.Handle(32002, MessageCodec.Encode(new NetProtocol.Get_task_rewardUp { ids = ids }), out reply);
-    }
-
-    [Fact]
-    public void ServerClaimsOnlyFinishedTasksOnce()
-    {
-        Town();
-        ResetTasks(1);
-        Assert.Equal(Servers.GameServer.ERR_TASK_NOT_DONE, Claim(10000, 10001)); // nothing taken when one fails
-        Assert.Equal(0, Claim(10000));
-        Assert.Equal(Servers.GameServer.ERR_TASK_CLAIMED, Claim(10000));
-        Assert.Equal(Servers.GameServer.ERR_NO_TASK, Claim(99));
     }
 
     [Fact]

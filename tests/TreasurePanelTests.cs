@@ -23,12 +23,19 @@ public class TreasurePanelTests
 
     static string Text(string path) { return TestHost.Find<UILabel>(path).text; }
 
-    // Invite label: up to two names; "..." only when more are chosen than the two shown.
+    // Invite label: up to two names (one when one is chosen); "..." only when more are chosen than the two shown.
     [Fact]
     public void InviteLabelEllipsisOnlyBeyondTwoNames()
     {
         Open();
         TestHost.Click(Card + "1/MineItem/btnInvite2");
+        TestHost.Click("TreasureInviteAlert/btnChange");
+        TestHost.Click("TreasureInvitePanel/btnClear");
+        TestHost.Click(Member + "3/btnToggle");
+        TestHost.Click("TreasureInvitePanel/btnComfirm");
+        Assert.Equal("Tilde ", Text("TreasureInviteAlert/txtMember"));
+        Assert.Equal(new[] { 20013L }, TreasureManager.Instance.inviteMemberList);
+
         TestHost.Click("TreasureInviteAlert/btnChange");
         TestHost.Click("TreasureInvitePanel/btnClear");
         TestHost.Click(Member + "1/btnToggle");

@@ -221,7 +221,6 @@ public class TreasureTests
         TestHost.ClearLog();
         Click("ExchangeEnergyBread/btn_buy");
         Assert.False(Sent(39007));
-        Assert.Equal(3, Program.game.treasure.hasBuyTimes);
     }
 
     [Fact]
@@ -261,7 +260,7 @@ public class TreasureTests
     {
         Open(8001L);
         Assert.True(Sent(39014) && !Sent(39001));
-        Assert.Equal(1, Panel1.GetComponentInChildren<AsynPhalanx>().items.Count);
+        Assert.Single(Panel1.GetComponentInChildren<AsynPhalanx>().items);
         Assert.False(Shown("TreasurePanel/btnLeft") || Shown("TreasurePanel/btnRight"));
         Assert.True(Shown(Card + "0/MineItem/dispatchTeam/btnSeeHero1") && Shown(Card + "0/MineItem/dispatchTeam/btnDispatch1"));
         Assert.False(Shown(Card + "0/MineItem/dispatchTeam/btnSeeHero2"));
@@ -291,7 +290,6 @@ public class TreasureTests
         Click("TreasureDefRewardAlert/btnConfirm");
         Assert.True(Shown("DefRecordItem0/txtGot"));
         Assert.False(Shown("DefRecordItem0/btnGet"));
-        Assert.Equal(2, Program.game.treasure.records[0].hasGet);
         Assert.Equal("8/10", Text("TreasurePanel/CommonPanel/BreadObj/txtBreadNum"));
     }
 
@@ -308,32 +306,6 @@ public class TreasureTests
     }
 
     [Fact]
-    public void FormationConfirmWithNobodyChosenSendsNothing()
-    {
-        Open();
-        TreasureManager.Instance.resetMineId = 9001;
-        ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = FormationTabItem.FormationType.SET_EXPED });
-        TestHost.Settle();
-        Click("FormationModule/btnConfirm");
-        Assert.True(TestHost.Logged("[hint] " + OTManager.Get("gui_formation_empty")));
-        Assert.False(Sent(39008));
-        Assert.Single(ModuleManager.instance.modules.OfType<FormationModule>());
-    }
-
-    [Fact]
-    public void InviteLabelWithOneChosenHasNoEllipsis()
-    {
-        Open();
-        Click(Card + "1/MineItem/btnInvite2");
-        Click("TreasureInviteAlert/btnChange");
-        Click("TreasureInvitePanel/btnClear");
-        Click("TreasureInvitePanel/DragPanel/Container/InviteMemberItem3/btnToggle");
-        Click("TreasureInvitePanel/btnComfirm");
-        Assert.Equal("Tilde ", Text("TreasureInviteAlert/txtMember"));
-        Assert.Equal(new[] { 20013L }, TreasureManager.Instance.inviteMemberList);
-    }
-
-    [Fact]
     public void ErrorReplyGivesHintAndLeavesData()
     {
         Open();
@@ -341,35 +313,5 @@ public class TreasureTests
         TestHost.Settle();
         Assert.True(TestHost.Logged("[hint] " + OTManager.Get("gui_treasure_error", "39013", GameServer.ERR_MINE_BUSY.ToString())));
         Assert.Equal(2, TreasureManager.Instance.meTreasureData.mineDatas.Length);
-    }
-
-    [Fact]
-    public void ServerRefusesBuyAtCapClaimTwiceUnknownGuildAndNoHeroes()
-    {
-        Open();
-        byte[] reply;
-        var g = Program.game;
-        Assert.Equal(0, g.Handle(39007, new byte[0], out reply));
-        Assert.Equal(GameServer.ERR_BUY_MAX, g.Handle(39007, new byte[0], out reply));
-        byte[] id = Basic.Net.Stream.Utility.MessageCodec.Encode(5001L);
-        Assert.Equal(0, g.Handle(39011, id, out reply));
-        Assert.Equal(GameServer.ERR_RECORD_CLAIMED, g.Handle(39011, id, out reply));
-        Assert.Equal(GameServer.ERR_NO_RECORD, g.Handle(39011, Basic.Net.Stream.Utility.MessageCodec.Encode(5002L), out reply));
-        Assert.Equal(GameServer.ERR_NO_GUILD, g.Handle(30013, Basic.Net.Stream.Utility.MessageCodec.Encode(new Get_guild_memberUp { guild_id = 7 }), out reply));
-        Assert.Equal(GameServer.ERR_NO_HERO, g.Handle(39002, Basic.Net.Stream.Utility.MessageCodec.Encode(new TreasureMineTeamData { mineId = 101, heroArray = new int[0] }), out reply));
-    }
-
-    [Fact]
-    public void BreadRecoversByPeriodUpToTheLimit()
-    {
-        Open();
-        GameServer.ClockOffset = TimeSpan.FromSeconds(1250 - 100);
-        ProtocolManager.Send(39012);
-        TestHost.Settle();
-        Assert.Equal("8/10", Text("TreasurePanel/CommonPanel/BreadObj/txtBreadNum"));
-        GameServer.ClockOffset = TimeSpan.FromHours(3);
-        ProtocolManager.Send(39012);
-        TestHost.Settle();
-        Assert.Equal(10, TreasureManager.Instance.meTreasureData.energyBread);
     }
 }

@@ -12,13 +12,11 @@ using UnityEngine;
 /// </summary>
 public class GameMain : MonoBehaviour
 {
-    public static GameMain instance;
     /// <summary>开始数据已取完、主城已打开</summary>
     public bool started;
 
     void Awake()
     {
-        instance = this;
         if (GameConfig.platformData == null) GameConfig.Load();
 
         // ===== 模板与数据（各区在此加载） =====
@@ -30,13 +28,13 @@ public class GameMain : MonoBehaviour
         // ===== PureMVC 注册（各区在此添加命令、中介、代理） =====
 
         Facade.Instance.RegisterMediator(new TownMediator());
-        if (!Facade.Instance.HasProxy(TaskProxy.NAME)) Facade.Instance.RegisterProxy(new TaskProxy());
+        Facade.Instance.RegisterProxy(new TaskProxy());
         Facade.Instance.RegisterCommand("ENTER_TREASURE_FIGHT", typeof(EnterTreasureCmd));
         Facade.Instance.RegisterCommand(DotaNotes.TREASURE_FIGHT_OVER, typeof(TreasureFightOverCmd));
         Facade.Instance.RegisterMediator(new TreasureMediator());
-        if (!Facade.Instance.HasProxy(TreasureProxy.NAME)) Facade.Instance.RegisterProxy(new TreasureProxy());
-        if (!Facade.Instance.HasProxy(ChatProxy.NAME)) Facade.Instance.RegisterProxy(new ChatProxy());
-        Facade.Instance.RegisterMediator(new PanelMediator("FacebookBindMediator").Add<FacebookBind>("FacebookBind", GameEvent.UI.SHOW_FACEBOOK_BIND, GameEvent.UI.HIDE_FACEBOOK_BIND));
+        Facade.Instance.RegisterProxy(new TreasureProxy());
+        Facade.Instance.RegisterProxy(new ChatProxy());
+        Facade.Instance.RegisterMediator(new PanelMediator("FacebookBindMediator", "FacebookBind", GameEvent.UI.SHOW_FACEBOOK_BIND, GameEvent.UI.HIDE_FACEBOOK_BIND));
         Facade.Instance.RegisterMediator(new FaceBookAppEventMediator());
         // ===== PureMVC 注册 end =====
     }
@@ -87,6 +85,5 @@ public class GameMain : MonoBehaviour
     {
         ProtocolManager.RemoveListener<PtAction<Get_player_infoDown>>(10001, _OnPlayerInfo);
         ProtocolManager.instance.Close();
-        if (instance == this) instance = null;
     }
 }

@@ -1,12 +1,11 @@
 // Stand-in for the Facebook Unity SDK: the FB static class (signed-in user, app events, logged to the console) and
-// the Facebook.MiniJSON namespace that the game names.
+// the Facebook.MiniJSON namespace that TreasurePanel names but does not call.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class FB
 {
     public static string UserId = "";
-    public static bool IsLoggedIn { get { return !string.IsNullOrEmpty(UserId); } }
 
     public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
     {

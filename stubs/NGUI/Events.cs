@@ -7,35 +7,26 @@ public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
-    public object parameter;
     public VoidDelegate onClick;
     public BoolDelegate onPress;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-
-    public static UIEventListener Get(GameObject go)
-    {
-        UIEventListener l = go.GetComponent<UIEventListener>();
-        return l != null ? l : go.AddComponent<UIEventListener>();
-    }
 }
 
 public static class UICamera
 {
-    // Sends funcName to every enabled component of an active object; a disabled UIButton blocks input as its collider
-    // would. Listeners run last, so they see the toggle already flipped, as NGUI's component order gives.
+    // Sends funcName to every component of an active object. Listeners run last, so they see the toggle already
+    // flipped, as NGUI's component order gives.
     public static bool Notify(GameObject go, string funcName, object obj)
     {
         if (go == null || !go.activeInHierarchy) return false;
-        UIButton btn = go.GetComponent<UIButton>();
-        if (btn != null && !btn.isEnabled) return false;
         MonoBehaviour[] comps = go.GetComponents<MonoBehaviour>();
         bool any = false;
         for (int pass = 0; pass < 2; pass++)
             foreach (MonoBehaviour c in comps)
             {
-                if ((c is UIEventListener) != (pass == 1) || !c.enabled) continue;
+                if ((c is UIEventListener) != (pass == 1)) continue;
                 MethodInfo m = c.GetType().GetMethod(funcName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (m == null) continue;
                 m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { obj });

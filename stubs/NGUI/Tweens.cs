@@ -9,8 +9,8 @@ public class TweenPosition : MonoBehaviour
     float _factor;
     int _dir;
 
-    public void PlayForward() { _dir = 1; enabled = true; }
-    public void PlayReverse() { _dir = -1; enabled = true; }
+    public void PlayForward() { _dir = 1; }
+    public void PlayReverse() { _dir = -1; }
 
     void Update()
     {

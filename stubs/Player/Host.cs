@@ -28,9 +28,10 @@ public static class Host
         Engine.idleChecks.Remove(booting);
     }
 
-    /// <summary>Runs frames in real-time steps until every Engine.idleChecks is done (at least two frames, at most cap seconds).</summary>
-    public static void Settle(float cap = 10f)
+    /// <summary>Runs frames in real-time steps until every Engine.idleChecks is done (at least two frames, at most 10 s).</summary>
+    public static void Settle()
     {
+        const float cap = 10f;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         double last = 0;
         for (int n = 0; ; n++)
@@ -86,7 +87,7 @@ public static class Host
                 UIToggle t => "toggle=" + (t.value ? "on" : "off"),
                 UIProgressBar p => "value=" + F(p.value),
                 UIInput i => "input=\"" + i.value + "\"",
-                UIButton b => b.isEnabled ? "button" : "button(disabled)",
+                UIButton => "button",
                 UIEventListener e when e.onClick != null || e.onPress != null => "listener",
                 _ => null,
             }).Where(p => p != null).ToList();

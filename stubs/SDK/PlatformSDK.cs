@@ -5,7 +5,6 @@ using System;
 public class SDKUserInfo
 {
     public string id;
-    public string name;
 }
 
 public static class PlatformSDK
@@ -16,9 +15,9 @@ public static class PlatformSDK
     public static void ShowBindView(Action onSuccess)
     {
         FB.UserId = fbUserId;
-        userInfo = new SDKUserInfo { id = fbUserId, name = "fb_" + fbUserId };
-        if (onSuccess != null) onSuccess();
+        userInfo = new SDKUserInfo { id = fbUserId };
+        onSuccess();
     }
 
-    public static SDKUserInfo GetUserInfo() { return userInfo ?? new SDKUserInfo { id = FB.UserId }; }
+    public static SDKUserInfo GetUserInfo() { return userInfo; }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server's hero and treasure-fight handlers: own heroes (64001), teams (64005, body: team id),
 // entering a plunder fight (39005: the server decides the result from the two teams' power) and its result (39006).
+// Other players' heroes (hired mercenaries, defenders' equips) come from the seed section "otherHeroes".
 using System.Collections.Generic;
 using System.Linq;
 using NetProtocol;
@@ -8,7 +9,7 @@ namespace Servers
 {
     public partial class GameServer
     {
-        public List<Update_heroDown> heroes;
+        public List<Update_heroDown> heroes, otherHeroes;
         public Dictionary<int, int[]> teams;
         MineTeamData _fightOpp;
         PlunderTreasureData _fightMine;
@@ -17,6 +18,7 @@ namespace Servers
         partial void RegisterBattle()
         {
             heroes = From<List<Update_heroDown>>(Section("heroes"));
+            otherHeroes = From<List<Update_heroDown>>(Section("otherHeroes"));
             teams = new Dictionary<int, int[]>();
             var ts = Section("teams");
             for (int i = 0; i < ts.Count; i++) teams[(int)ts[i]["team_id"]] = From<int[]>(ts[i]["hero_id"]);
@@ -29,9 +31,7 @@ namespace Servers
         object _EnterFight(Treasure_FightUp up)
         {
             var mine = heroes.Where(h => up.myHeroList.Contains(h.pet_id)).ToList();
-            var merc = new List<Update_heroDown>();
-            if (up.mercenaryId != 0)
-                merc.Add(new Update_heroDown { player_id = up.mercenaryOwenerId, pet_id = up.mercenaryId, tone = 3, star_level = 2, level = 30, fighting = 1500, skill_sum = new Skill_sum[0], equipment_sum = new Equipment_sum[0] });
+            var merc = otherHeroes.Where(h => h.player_id == up.mercenaryOwenerId && h.pet_id == up.mercenaryId).ToList();
             if (mine.Count + merc.Count == 0) throw new Fail(1);
             _fightMine = treasure.targets.FirstOrDefault(t => t.teamDatas.Any(d => d.playerId == up.OppPlayerId));
             if (_fightMine == null) throw new Fail(2);
@@ -41,13 +41,14 @@ namespace Servers
             _fightFactor = (short)(power >= _fightOpp.power ? 1 : 0);
             return new Treasure_FightDown
             {
-                factor = _fightFactor, opp_player_id = _fightOpp.playerId, playerName2 = _fightOpp.playerName, playerIcon2 = 102,
-                playerFrame2 = 1, playerLevel2 = (byte)_fightOpp.playerLevel, mercenaries = merc.ToArray(),
+                factor = _fightFactor, opp_player_id = _fightOpp.playerId, playerName2 = _fightOpp.playerName,
+                playerLevel2 = (byte)_fightOpp.playerLevel, mercenaries = merc.ToArray(),
                 opp_heroes = _fightOpp.heroIds.Select(e => new TreasureOppheroes
                 {
                     hero_player_id = _fightOpp.playerId, hero_id = e.heroTplId, hero_grade = e.heroGrade, hero_star = e.heroStar,
-                    hero_lv = (byte)e.heroLevel, hero_hp = e.heroCurrentHp, hero_max_hp = e.heroMaxHp, hero_skills = new Hero_skills[0],
-                    hero_equips = new[] { new Hero_equips { hero_equip_pos = 1, hero_equip_id = 2001 + e.heroGrade, hero_ench_exp = 10 * e.heroLevel } },
+                    hero_lv = (byte)e.heroLevel, hero_hp = e.heroCurrentHp, hero_max_hp = e.heroMaxHp,
+                    hero_equips = otherHeroes.Where(h => h.player_id == _fightOpp.playerId && h.pet_id == e.heroTplId)
+                        .SelectMany(h => h.equipment_sum).Select(q => new Hero_equips { hero_equip_pos = q.pos, hero_equip_id = q.id, hero_ench_exp = q.enchantExp }).ToArray(),
                 }).ToArray(),
             };
         }

@@ -1,4 +1,4 @@
-// Stand-in for the account-bind web server (plugin "账号绑定系统"): HTTP on 127.0.0.1:GameConfig.BINDPORT.
+// Stand-in for the account-bind web server (plugin "账号绑定系统"): HTTP on GameConfig.IP (127.0.0.1):BINDPORT.
 // bind_account / unbind_account check the flag the way FacebookBind signs it and answer 66000xx from its own bindings.
 using System;
 using System.Collections.Generic;
@@ -17,23 +17,9 @@ namespace Servers
 
         // "game|platformId|userId" -> "bindPlatformId|bindUserId"
         readonly Dictionary<string, string> _bindings = new Dictionary<string, string>();
-        HttpListener _listener;
 
-        public void Start(int port)
+        public void Serve(HttpListenerContext ctx)
         {
-            _listener = new HttpListener();
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            _listener.BeginGetContext(OnContext, null);
-        }
-
-        public void Stop() { try { _listener.Close(); } catch (ObjectDisposedException) { } }
-
-        void OnContext(IAsyncResult ar)
-        {
-            HttpListenerContext ctx;
-            try { ctx = _listener.EndGetContext(ar); _listener.BeginGetContext(OnContext, null); }
-            catch (Exception) { return; }
             var q = ctx.Request.QueryString;
             int code = Answer(ctx.Request.Url.AbsolutePath.Trim('/'), q["time"], q["flag"], q["params"], q["server_id"], q["platform"]);
             Console.Error.WriteLine("[bind] " + ctx.Request.Url.AbsolutePath + " -> " + code);
@@ -78,14 +64,5 @@ namespace Servers
             }
             return NOT_BOUND;
         }
-    }
-}
-
-namespace Servers
-{
-    public static partial class Program
-    {
-        public static BindServer bind;
-        static partial void StartBind() { bind = new BindServer(); bind.Start(GameConfig.BINDPORT); }
     }
 }

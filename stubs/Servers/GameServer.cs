@@ -1,20 +1,21 @@
-// Stand-in for the game server: TCP on 127.0.0.1:GameConfig.GAMEPORT, the same frames and codec as ProtocolManager
+// Stand-in for the game server: TCP on GameConfig.IP (127.0.0.1):GAMEPORT, the same frames and codec as ProtocolManager
 // (int length, int cmd, int error code, body), state in memory from stubs/Servers/seed.json.
 // How the areas plug in:
 //  - Handlers: stubs/Servers/<Area>Handlers.cs holds `public partial class GameServer { partial void RegisterTreasure() {...} }`
-//    (hooks: RegisterTreasure, RegisterBattle, RegisterTown, RegisterPlatform). Inside, read your seed section
+//    (hooks: RegisterTreasure, RegisterBattle, RegisterTown). Inside, read your seed section
 //    (Section("treasure"), From<T>(json)) into fields of your part, then On<TUp>(cmd, up => reply) or On(cmd, () => reply).
 //    The reply is encoded as the Cmd's reply type: a message, an array, a bare int/long, or null when the Cmd has none.
 //    Answer an error with `throw new Fail(code)`; an unknown cmd gets ERR_UNKNOWN, a crashing handler ERR_FAIL.
 //    Handlers run one at a time (one lock); Reset() reloads the seed and registers again (tests).
-//  - Clock: Now / NowSeconds, shifted by the settable ClockOffset (tests).
-//  - Other servers: Program's `static partial void StartBind()` / `StartCdn()`, implemented in BindServer.cs / the CDN file.
+//  - Clock: NowSeconds, shifted by the settable ClockOffset (tests).
+//  - The bind server and the CDN (BindServer.cs, CdnServer.cs) answer HTTP requests that Program.Listen hands them.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using Basic.Net.Stream.Utility;
@@ -23,32 +24,31 @@ using NetProtocol;
 
 namespace Servers
 {
-    public static partial class Program
+    public static class Program
     {
         public static GameServer game;
+        public static BindServer bind;
 
+        /// <summary>Starts the three servers at the settings' address (127.0.0.1) and ports (GameConfig loaded).</summary>
         public static void StartAll()
         {
-            lock (typeof(Program))
-            {
-                if (game != null) return;
-                if (GameConfig.platformData == null) GameConfig.Load();
-                var g = new GameServer();
-                g.Start(GameConfig.GAMEPORT);
-                game = g;
-                StartBind();
-                StartCdn();
-            }
+            game = new GameServer();
+            game.Start(GameConfig.GAMEPORT);
+            bind = new BindServer();
+            Listen(GameConfig.BINDPORT, bind.Serve);
+            Listen(new Uri(GameConfig.HOST).Port, new CdnServer().Serve);
         }
 
-        static partial void StartBind();
-        static partial void StartCdn();
-
-        public static void Main(string[] args)
+        // HTTP on the settings' address and this port; each request is served on its own task.
+        static void Listen(int port, Action<HttpListenerContext> serve)
         {
-            StartAll();
-            Console.WriteLine("servers up on 127.0.0.1, game port " + GameConfig.GAMEPORT);
-            Thread.Sleep(Timeout.Infinite);
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://" + GameConfig.IP + ":" + port + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true) { var ctx = listener.GetContext(); Task.Run(() => serve(ctx)); }
+            }) { IsBackground = true, Name = "http-" + port }.Start();
         }
     }
 
@@ -58,13 +58,11 @@ namespace Servers
         public class Fail : Exception { public readonly int code; public Fail(int code) : base("error " + code) { this.code = code; } }
 
         public static TimeSpan ClockOffset;
-        public static DateTime Now { get { return DateTime.UtcNow + ClockOffset; } }
-        public static int NowSeconds { get { return (int)new DateTimeOffset(Now).ToUnixTimeSeconds(); } }
+        public static int NowSeconds { get { return (int)(DateTimeOffset.UtcNow + ClockOffset).ToUnixTimeSeconds(); } }
 
-        public JsonData Seed;
+        JsonData _seed;
         readonly Dictionary<int, Func<byte[], object>> _handlers = new Dictionary<int, Func<byte[], object>>();
         readonly object _lock = new object();
-        TcpListener _listener;
 
         public GameServer() { Reset(); }
 
@@ -73,22 +71,20 @@ namespace Servers
             lock (_lock)
             {
                 string root = Directory.GetParent(GameConfig.ResourcesDir()).FullName;
-                Seed = JsonMapper.ToObject(File.ReadAllText(Path.Combine(root, "stubs", "Servers", "seed.json")));
+                _seed = JsonMapper.ToObject(File.ReadAllText(Path.Combine(root, "stubs", "Servers", "seed.json")));
                 _handlers.Clear();
                 RegisterCore();
                 RegisterTreasure();
                 RegisterBattle();
                 RegisterTown();
-                RegisterPlatform();
             }
         }
 
         partial void RegisterTreasure();
         partial void RegisterBattle();
         partial void RegisterTown();
-        partial void RegisterPlatform();
 
-        public JsonData Section(string name) { return Seed.ContainsKey(name) ? Seed[name] : null; }
+        public JsonData Section(string name) { return _seed.ContainsKey(name) ? _seed[name] : null; }
 
         public static T From<T>(JsonData json) { return JsonMapper.ToObject<T>(json.ToJson()); }
 
@@ -118,16 +114,14 @@ namespace Servers
 
         public void Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
+            var listener = new TcpListener(IPAddress.Parse(GameConfig.IP), port);
+            listener.Start();
             new Thread(() =>
             {
-                try { while (true) { var c = _listener.AcceptTcpClient(); new Thread(Serve) { IsBackground = true }.Start(c); } }
+                try { while (true) { var c = listener.AcceptTcpClient(); new Thread(Serve) { IsBackground = true }.Start(c); } }
                 catch (Exception) { }
             }) { IsBackground = true, Name = "game-accept" }.Start();
         }
-
-        public void Stop() { _listener.Stop(); }
 
         void Serve(object o)
         {

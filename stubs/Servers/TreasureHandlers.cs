@@ -22,7 +22,7 @@ namespace Servers
             public List<MineData> invites;
             public RecordItem[] records;
         }
-        public class GuildState { public long id; public string name; public Get_guild_memberDown[] members; }
+        public class GuildState { public long id; public Get_guild_memberDown[] members; }
 
         public TreasureState treasure;
         public GuildState guild;
@@ -107,7 +107,7 @@ namespace Servers
                 if (m == null) throw new Fail(ERR_NO_MINE);
                 return m;
             });
-            On(30001, () => new Get_guild_infoDown { guild_id = guild.id, guild_name = guild.name });
+            On(30001, () => new Get_guild_infoDown { guild_id = guild.id });
             On<Get_guild_memberUp>(30013, up =>
             {
                 if (up.guild_id == 0 || up.guild_id != guild.id) throw new Fail(ERR_NO_GUILD);

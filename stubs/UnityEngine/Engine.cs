@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: Engine.Frame runs Start, Update, Invoke, coroutines, LateUpdate and due destroys;
+// Stand-in for the Unity player loop: Engine.Frame runs Start, Update, coroutines and due destroys;
 // also Instantiate's copying, Time and Debug (to standard output).
 using System;
 using System.Collections;
@@ -13,7 +13,6 @@ public static class Engine
     internal static List<GameObject> objects = new List<GameObject>();
     internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
     internal static List<Coroutine> coroutines = new List<Coroutine>();
-    internal static List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>>();
     internal static List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
     internal static int assetMode, suspend;
     /// <summary>Each returns true while its subsystem still waits for something (e.g. a request awaiting its reply).</summary>
@@ -32,38 +31,34 @@ public static class Engine
             if (b.live && !b.started)
             {
                 b.started = true;
-                if (Lifecycle(b, "Start") is IEnumerator e && b) b.StartCoroutine(e);
+                Lifecycle(b, "Start");
             }
         foreach (var b in list) if (b.live && b.started) Lifecycle(b, "Update");
-        foreach (var i in invokes.ToArray())
-            if (Time.time >= i.Item3 && invokes.Remove(i) && i.Item1) Call(i.Item1, Method(i.Item1.GetType(), i.Item2, 0), null);
         foreach (var c in coroutines.ToArray()) if (c.frame != Time.frameCount) c.Step();
         coroutines.RemoveAll(c => c.done || !c.owner);
-        foreach (var b in list) if (b.live && b.started) Lifecycle(b, "LateUpdate");
         foreach (var p in pendingDestroy.ToArray())
             if (Time.time >= p.Value && pendingDestroy.Remove(p)) DestroyNow(p.Key);
         behaviours.RemoveAll(b => b.destroyed);
     }
 
     static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-    internal static MethodInfo Method(Type t, string name, int args)
+    static MethodInfo Method(Type t, string name)
     {
-        string key = t.FullName + "." + name + "/" + args;
+        string key = t.FullName + "." + name;
         if (methods.TryGetValue(key, out var m)) return m;
         for (var ty = t; ty != null && m == null && ty != typeof(Component); ty = ty.BaseType)
             m = ty.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                  .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
+                  .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
         return methods[key] = m;
     }
-    internal static object Call(object target, MethodInfo m, object[] args)
+    static void Lifecycle(MonoBehaviour b, string name)
     {
-        try { return m?.Invoke(target, args); }
+        if (b.destroyed) return;
+        try { Method(b.GetType(), name)?.Invoke(b, null); }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-        return null;
     }
-    static object Lifecycle(MonoBehaviour b, string name) { return b.destroyed ? null : Call(b, Method(b.GetType(), name, 0), null); }
 
-    /// <summary>A component of an active scene object comes alive: Awake once, then OnEnable if enabled.</summary>
+    /// <summary>A component of an active scene object comes alive: Awake once, then OnEnable.</summary>
     internal static void Wake(Component c)
     {
         if (!(c is MonoBehaviour b) || c.destroyed) return;
@@ -73,13 +68,13 @@ public static class Engine
             behaviours.Add(b);
             Lifecycle(b, "Awake");
         }
-        if (b.enabled && b.gameObject.activeInHierarchy) SetLive(b, true);
+        if (b.gameObject.activeInHierarchy) SetLive(b, true);
     }
-    internal static void SetLive(MonoBehaviour b, bool on)
+    static void SetLive(MonoBehaviour b, bool on)
     {
         if (b.live == on || b.destroyed) return;
         b.live = on;
-        Lifecycle(b, on ? "OnEnable" : "OnDisable");
+        if (on) Lifecycle(b, "OnEnable");
     }
     /// <summary>An object became active or inactive in the hierarchy: wake or disable its subtree (stopping coroutines).</summary>
     internal static void ActiveChanged(GameObject g, bool on)
@@ -87,7 +82,7 @@ public static class Engine
         if (g.asset || g.destroyed || (on && (suspend > 0 || !g.activeInHierarchy))) return;
         foreach (var c in g.comps.ToArray())
             if (on) Wake(c);
-            else if (c is MonoBehaviour b) { SetLive(b, false); b.Stop(x => true); }
+            else if (c is MonoBehaviour b) { SetLive(b, false); b.StopCoroutines(); }
         foreach (var ch in g.transform.children.ToArray())
             if (ch.gameObject.activeSelf) ActiveChanged(ch.gameObject, on);
     }
@@ -118,17 +113,15 @@ public static class Engine
     {
         if (c is MonoBehaviour b)
         {
-            b.Stop(x => true);
+            b.StopCoroutines();
             if (b.awoken) Lifecycle(b, "OnDestroy");
         }
     }
 
-    /// <summary>Unity's Instantiate: copies the tree and its serialized fields (public, [SerializeField], auto-property, or
-    /// set by the view file), references into the copied tree remapped; then wakes it.</summary>
-    internal static Object Clone(Object original, Transform parent)
+    /// <summary>Unity's Instantiate: copies the tree and its serialized (public) fields, references into the copied tree
+    /// remapped; then wakes it.</summary>
+    internal static GameObject Clone(GameObject src, Transform parent)
     {
-        if (!(original is GameObject) && !(original is Component)) return original;
-        var src = original is GameObject og ? og : ((Component)original).gameObject;
         var map = new Dictionary<object, object>();
         GameObject copy;
         suspend++;
@@ -141,7 +134,7 @@ public static class Engine
         }
         finally { suspend--; }
         if (suspend == 0) ActiveChanged(copy, true);
-        return (Object)map[original];
+        return copy;
     }
     static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
     {
@@ -154,21 +147,10 @@ public static class Engine
         return g;
     }
 
-    internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, HashSet<string>> setByView = new();
     static void CopyFields(Component from, Component to, Dictionary<object, object> map)
     {
-        if (from is Behaviour bf) ((Behaviour)to).enabled = bf.enabled;
-        setByView.TryGetValue(from, out var byView);
-        if (byView != null) setByView.Add(to, new HashSet<string>(byView));
-        for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.Name.StartsWith("<") || byView?.Contains(f.Name) == true)
-                    && !f.IsInitOnly && Copy(f.GetValue(from), f.FieldType, map, out var v)) f.SetValue(to, v);
-        foreach (var n in byView ?? new HashSet<string>())
-        {
-            var p = Prefab.PropertyOf(from.GetType(), n);
-            if (p != null && p.CanRead && Copy(p.GetValue(from), p.PropertyType, map, out var v)) p.SetValue(to, v);
-        }
+        foreach (var f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            if (!f.IsInitOnly && Copy(f.GetValue(from), f.FieldType, map, out var v)) f.SetValue(to, v);
     }
     static bool Copy(object v, Type type, Dictionary<object, object> map, out object result)
     {
@@ -189,11 +171,9 @@ public static class Engine
 
 public static class Time
 {
-    static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
     public static float deltaTime { get; private set; }
     public static float time { get; private set; }
     public static int frameCount { get; private set; }
-    public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
     internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
 }
 
@@ -210,5 +190,5 @@ public static class Debug
     public static void Log(object message) { Write(message?.ToString() ?? "Null"); }
     public static void LogWarning(object message) { Write("[warning] " + message); }
     public static void LogError(object message) { Write("[error] " + message); }
-    public static void LogException(Exception e) { Write("[exception] " + e); }
+    internal static void LogException(Exception e) { Write("[exception] " + e); }
 }

@@ -24,15 +24,14 @@ public static class Resources
         }
     }
 
-    public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-    public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-    public static Object Load(string path, Type type)
+    public static Object Load(string path) { return Load<GameObject>(path); }
+    public static T Load<T>(string path) where T : Object
     {
-        if (type == typeof(TextAsset))
+        if (typeof(T) == typeof(TextAsset))
         {
-            foreach (var ext in new[] { "", ".txt", ".json" })
+            foreach (var ext in new[] { ".txt", ".json" })
                 if (File.Exists(Path.Combine(root, path + ext)))
-                    return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(Path.Combine(root, path + ext)) };
+                    return (T)(Object)new TextAsset { text = File.ReadAllText(Path.Combine(root, path + ext)) };
             return null;
         }
         if (!prefabs.TryGetValue(path, out var go))
@@ -41,15 +40,14 @@ public static class Resources
             if (!File.Exists(file)) return null;
             prefabs[path] = go = Prefab.Build(file);
         }
-        return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
+        return (T)(Object)go;
     }
 }
 
 /// <summary>Reads a view file into an asset object tree (no lifecycle runs until it is instantiated).</summary>
-public static class Prefab
+static class Prefab
 {
     static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
-    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     public static GameObject Build(string file)
     {
@@ -75,21 +73,11 @@ public static class Prefab
                 }
                 bool inactive = text.StartsWith("!");
                 if (inactive) text = text.Substring(1).Trim();
-                GameObject go;
-                if (text.StartsWith("<"))
-                {
-                    int close = text.IndexOf('>');
-                    go = Build(Path.Combine(Resources.root, text.Substring(text.IndexOf("<=") + 2).Trim() + ".txt"));
-                    go.name = text.Substring(1, close - 1);
-                }
-                else
-                {
-                    int colon = text.IndexOf(':');
-                    go = new GameObject(colon < 0 ? text : text.Substring(0, colon).Trim());
-                    if (colon >= 0)
-                        foreach (var c in text.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s != ""))
-                            go.AddComponent(TypeOf(c) ?? throw new FormatException(where + "unknown component " + c));
-                }
+                int colon = text.IndexOf(':');
+                var go = new GameObject(colon < 0 ? text : text.Substring(0, colon).Trim());
+                if (colon >= 0)
+                    foreach (var c in text.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s != ""))
+                        go.AddComponent(TypeOf(c) ?? throw new FormatException(where + "unknown component " + c));
                 if (inactive) go.SetActive(false);
                 if (depth > 0) go.transform.SetParent(stack[depth - 1].transform, false);
                 stack.RemoveRange(depth, stack.Count - depth);
@@ -105,7 +93,7 @@ public static class Prefab
         finally { Engine.assetMode--; }
     }
 
-    public static Type TypeOf(string name)
+    static Type TypeOf(string name)
     {
         if (types.TryGetValue(name, out var t)) return t;
         try { Assembly.Load("Game"); } catch (Exception) { }
@@ -119,35 +107,17 @@ public static class Prefab
         return t == null ? null : types[name] = t;
     }
 
-    internal static FieldInfo FieldOf(Type t, string name)
-    {
-        for (; t != null; t = t.BaseType) { var f = t.GetField(name, All); if (f != null) return f; }
-        return null;
-    }
-    internal static PropertyInfo PropertyOf(Type t, string name)
-    {
-        for (; t != null; t = t.BaseType)
-        {
-            var p = t.GetProperty(name, All);
-            if (p != null && p.CanWrite) return p;
-        }
-        return null;
-    }
-
+    // Sets a public field of the first of the object's components that has it (".Comp.field" picks the component).
     static void Set(GameObject go, string member, string raw, GameObject root)
     {
         string comp = null;
         int dot = member.LastIndexOf('.');
         if (dot >= 0) { comp = member.Substring(0, dot); member = member.Substring(dot + 1); }
-        foreach (var c in go.comps.Skip(1).Concat(new Component[] { go.transform }))
+        foreach (var c in go.comps.Skip(1))
         {
-            if (comp != null && c.GetType().Name != comp) continue;
-            var f = FieldOf(c.GetType(), member);
-            var p = f == null ? PropertyOf(c.GetType(), member) : null;
-            if (f == null && p == null) continue;
-            var value = Convert(raw, f != null ? f.FieldType : p.PropertyType, root);
-            if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
-            Engine.setByView.GetOrCreateValue(c).Add(member);
+            var f = c.GetType().GetField(member);
+            if ((comp != null && c.GetType().Name != comp) || f == null) continue;
+            f.SetValue(c, Convert(raw, f.FieldType, root));
             return;
         }
         throw new MissingMemberException("no component of " + go.name + " has " + (comp == null ? "" : comp + ".") + member);
@@ -155,52 +125,23 @@ public static class Prefab
 
     static object Convert(string raw, Type type, GameObject root)
     {
-        if (raw == "null") return null;
-        if (raw.StartsWith("[") && raw.EndsWith("]") && type != typeof(string))
-        {
-            var elem = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-            var items = Split(raw.Substring(1, raw.Length - 2)).Select(s => Convert(s, elem, root)).ToArray();
-            if (type.IsArray) { var a = Array.CreateInstance(elem, items.Length); items.CopyTo(a, 0); return a; }
-            var l = (System.Collections.IList)Activator.CreateInstance(type);
-            foreach (var i in items) l.Add(i);
-            return l;
-        }
         if (raw.StartsWith("@"))
         {
-            var t = raw.Length == 1 ? root.transform : root.transform.Find(raw.Substring(1));
+            var t = root.transform.Find(raw.Substring(1));
             if (t == null) throw new ArgumentException("no object at " + raw);
             return AsType(t.gameObject, type, raw);
         }
         if (raw.StartsWith("prefab:"))
             return AsType(Resources.Load<GameObject>(raw.Substring(7)) ?? throw new ArgumentException("no view " + raw), type, raw);
         if (raw.Length >= 2 && raw.StartsWith("\"") && raw.EndsWith("\""))
-            raw = raw.Substring(1, raw.Length - 2).Replace("\\n", "\n").Replace("\\\"", "\"").Replace("\\\\", "\\");
-        if (type == typeof(string) || type == typeof(object)) return raw;
-        if (type.IsEnum) return Enum.Parse(type, raw, true);
-        return System.Convert.ChangeType(raw, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
+            raw = raw.Substring(1, raw.Length - 2);
+        if (type == typeof(string)) return raw;
+        return System.Convert.ChangeType(raw, type, CultureInfo.InvariantCulture);
     }
 
     static object AsType(GameObject go, Type type, string raw)
     {
         if (type.IsAssignableFrom(typeof(GameObject))) return go;
         return go.GetComponent(type) ?? throw new ArgumentException(raw + " has no " + type.Name);
-    }
-
-    static IEnumerable<string> Split(string s)
-    {
-        int level = 0, start = 0;
-        bool quoted = false;
-        for (int i = 0; i <= s.Length; i++)
-        {
-            if (i == s.Length || (s[i] == ',' && level == 0 && !quoted))
-            {
-                var part = s.Substring(start, i - start).Trim();
-                if (part != "") yield return part;
-                start = i + 1;
-            }
-            else if (s[i] == '"' && (i == 0 || s[i - 1] != '\\')) quoted = !quoted;
-            else if (!quoted && (s[i] == '[' || s[i] == '(')) level++;
-            else if (!quoted && (s[i] == ']' || s[i] == ')')) level--;
-        }
     }
 }

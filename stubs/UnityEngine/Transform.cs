@@ -10,7 +10,6 @@ public class Transform : Component, IEnumerable
     Transform _parent;
     public Vector3 localPosition;
     public Vector3 localScale = Vector3.one;
-    public Vector3 localEulerAngles;
 
     public Transform parent { get { return _parent; } set { SetParent(value, true); } }
     public int childCount { get { return children.Count; } }

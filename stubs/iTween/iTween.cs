@@ -1,11 +1,11 @@
-// Stand-in for the iTween animation library: MoveTo/ScaleTo (plain or with an iTween.Hash of position/scale, time,
-// delay, islocal) move the object's transform to the target over time on the engine's frames.
+// Stand-in for the iTween animation library: MoveTo (to a world position) and ScaleTo (with an iTween.Hash of scale,
+// time and delay) move the object's transform to the target over time on the engine's frames.
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    bool _scale, _local;
+    bool _scale;
     Vector3 _start, _end;
     float _time, _delay, _t;
 
@@ -16,26 +16,23 @@ public class iTween : MonoBehaviour
         return h;
     }
 
-    public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
-    public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
-    public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, false); }
-    public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, true); }
+    public static void MoveTo(GameObject target, Vector3 position, float time) { Launch(target, false, position, time, 0f); }
+    public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, true, (Vector3)args["scale"], (float)args["time"], (float)args["delay"]); }
 
-    static void Launch(GameObject target, Hashtable args, bool scale)
+    static void Launch(GameObject target, bool scale, Vector3 end, float time, float delay)
     {
         iTween tw = target.AddComponent<iTween>();
         tw._scale = scale;
-        tw._local = args["islocal"] is bool b && b;
-        tw._end = (Vector3)args[scale ? "scale" : "position"];
-        tw._time = args["time"] != null ? System.Convert.ToSingle(args["time"]) : 1f;
-        tw._delay = args["delay"] != null ? System.Convert.ToSingle(args["delay"]) : 0f;
+        tw._end = end;
+        tw._time = time;
+        tw._delay = delay;
         tw._start = tw.Current;
     }
 
     Vector3 Current
     {
-        get { return _scale ? transform.localScale : _local ? transform.localPosition : transform.position; }
-        set { if (_scale) transform.localScale = value; else if (_local) transform.localPosition = value; else transform.position = value; }
+        get { return _scale ? transform.localScale : transform.position; }
+        set { if (_scale) transform.localScale = value; else transform.position = value; }
     }
 
     void Update()

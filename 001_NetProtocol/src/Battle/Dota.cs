@@ -3,7 +3,7 @@ using NetProtocol;
 using PureMVC.Patterns;
 using UnityEngine;
 
-public enum DotaType { Copy, PVP, Snatch }
+public enum DotaType { Snatch }
 
 /// <summary>What a fight starts with: both players and both sides' heroes.</summary>
 public class MutualDotaData
@@ -34,10 +34,7 @@ public class DotaProxy : Proxy
 }
 
 /// <summary>The turn order of a fight (the plunder fight keeps none of its own).</summary>
-public class BookTurn
-{
-    public int turn;
-}
+public class BookTurn { }
 
 /// <summary>
 /// Stand-in for the battle module: the game's own fight simulation is not in this code. It builds
@@ -48,9 +45,8 @@ public class BookTurn
 public class DotaModule : Basic.Managers.GameModule
 {
     public static DotaModule current;
-    public static float fightTime = 0.5f;
+    const float FIGHT_TIME = 0.5f;
     static readonly System.Func<bool> _running = () => current != null;
-    public List<Hero> myHeroes = new List<Hero>(), oppHeroes = new List<Hero>();
 
     public override void OnAdd(object arg)
     {
@@ -60,20 +56,20 @@ public class DotaModule : Basic.Managers.GameModule
         Hero.allHeros.Clear();
         DotaProxy.Get().isQuit = false;
         DotaProxy.Get().isReplay = false;
-        _Build(dota.dotaMyData, 0, MatchManager.instance.myTeamMO, myHeroes);
-        if (dota.dotaOppData.Count > 0) _Build(dota.dotaOppData[0], 1, MatchManager.instance.oppTeamMO, oppHeroes);
-        Debug.Log("[dota] " + dota.type + " " + dota.playerName1 + " (" + myHeroes.Count + " heroes) vs " + dota.playerName2 + " (" + oppHeroes.Count + " heroes) on " + (dota.bgs.Length > 0 ? dota.bgs[0] : ""));
+        _Build(dota.dotaMyData, 0, MatchManager.instance.myTeamMO);
+        _Build(dota.dotaOppData[0], 1, MatchManager.instance.oppTeamMO);
+        Debug.Log("[dota] " + dota.type + " " + dota.playerName1 + " (" + dota.dotaMyData.Count + " heroes) vs " + dota.playerName2 + " (" + dota.dotaOppData[0].Count + " heroes) on " + dota.bgs[0]);
         if (!Engine.idleChecks.Contains(_running)) Engine.idleChecks.Add(_running);
         StartCoroutine(_Fight());
     }
 
     System.Collections.IEnumerator _Fight()
     {
-        for (float t = 0; t < fightTime; t += MatchManager.instance.deltaTime) yield return null;
+        for (float t = 0; t < FIGHT_TIME; t += MatchManager.instance.deltaTime) yield return null;
         Over();
     }
 
-    void _Build(List<HeroData> side, int teamID, MatchObject root, List<Hero> into)
+    void _Build(List<HeroData> side, int teamID, MatchObject root)
     {
         for (int i = 0; i < side.Count; i++)
         {
@@ -84,7 +80,6 @@ public class DotaModule : Basic.Managers.GameModule
             mo.position = new Vector3(teamID == 0 ? -1 - i : 1 + i, 0, 0);
             root.AddChild(mo);
             var hero = HeroUtil.BulidHero(mo, d, true);
-            into.Add(hero);
             Debug.Log("[dota] " + hero.name + " grade " + hero.grade + ": " + string.Join(", ", hero.GetComponents<HeroEffect>().ConvertAll(e => e.GetType().Name)));
         }
     }

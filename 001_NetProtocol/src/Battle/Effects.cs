@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>Marks a summon: it dies after its duration, or with its actor when destroyWhenActorDie.</summary>
 public class Summoned : HeroEffect
 {

@@ -36,7 +36,7 @@ public class HeroDynamicData
     public class OtherDotaData { public int teamID; }
     public short id;
     public long ownerID;
-    public int tplID, star, grade, level, fighting;
+    public int tplID, star, grade, level;
     public int[] skillLvs = { 1, 1, 1, 1, 1 };
     public int[] equipGrades = new int[6];
     public int[] equipEnchs = new int[6];
@@ -59,7 +59,7 @@ public class GuildMercenaryData
 
 public class TeamData
 {
-    public enum Type : byte { Main = 1, Treasure = 13 }
+    public enum Type : byte { Treasure = 13 }
 }
 
 /// <summary>Hero templates, the player's own heroes (64001) and teams (64005), hired mercenaries.</summary>
@@ -99,7 +99,7 @@ public class HeroManager
         ProtocolManager.AddListener<PtAction<Update_heroDown[]>>(64001, _OnHeroes);
         ProtocolManager.AddListener<PtAction<Get_teamDown>>(64005, _OnTeam);
         ProtocolManager.Send(64001);
-        foreach (var t in new[] { TeamData.Type.Main, TeamData.Type.Treasure }) ProtocolManager.Send(64005, (int)t);
+        ProtocolManager.Send(64005, (int)TeamData.Type.Treasure);
     }
 
     void _OnHeroes(int errCode, Update_heroDown[] list)
@@ -119,11 +119,10 @@ public class HeroManager
         var data = GetHeroDataClone(h.pet_id);
         var dd = data.dynamicData = new HeroDynamicData
         {
-            ownerID = h.player_id, tplID = h.pet_id, grade = h.tone, star = h.star_level, level = h.level, fighting = h.fighting
+            ownerID = h.player_id, tplID = h.pet_id, grade = h.tone, star = h.star_level, level = h.level
         };
-        foreach (var s in h.skill_sum) if (s.pos < dd.skillLvs.Length) dd.skillLvs[s.pos] = s.id;
-        foreach (var e in h.equipment_sum)
-            if (e.pos >= 1 && e.pos <= 6) { dd.equipGrades[e.pos - 1] = e.id; dd.equipEnchs[e.pos - 1] = e.enchantExp; }
+        foreach (var s in h.skill_sum) dd.skillLvs[s.pos] = s.id;
+        foreach (var e in h.equipment_sum) { dd.equipGrades[e.pos - 1] = e.id; dd.equipEnchs[e.pos - 1] = e.enchantExp; }
         dd.BuildEquipDynamicData(data).ForEach(de => data.equips[de.positionIndex].dynamicData = de);
         return data;
     }
@@ -145,19 +144,9 @@ public class HeroManager
         return list;
     }
 
-    public HeroData GetHeroDataClone(int tplID)
-    {
-        HeroData tpl;
-        if (templates.TryGetValue(tplID, out tpl)) return tpl.Clone();
-        Log.Error("[HeroManager] no hero template " + tplID);
-        return new HeroData { tplID = tplID, name = tplID.ToString(), icon = "hero_" + tplID, health = 1 }.Clone();
-    }
+    public HeroData GetHeroDataClone(int tplID) { return templates[tplID].Clone(); }
 
-    public HeroData GetAllHeroByPetid(int petid)
-    {
-        HeroData tpl;
-        return templates.TryGetValue(petid, out tpl) ? tpl : GetHeroDataClone(petid);
-    }
+    public HeroData GetAllHeroByPetid(int petid) { return templates[petid]; }
 
     /// <summary>Frame colour of a grade: 1 white, 2-3 green, 4-6 blue, 7-10 purple, above orange.</summary>
     public int GetHeroGradeColor(int grade) { return grade <= 1 ? 1 : grade <= 3 ? 2 : grade <= 6 ? 3 : grade <= 10 ? 4 : 5; }
@@ -165,7 +154,6 @@ public class HeroManager
     /// <summary>Some own hero is below the player's level (can be levelled up).</summary>
     public bool CanOperate()
     {
-        if (PlayerManager.me == null) return false;
         foreach (var h in heroes.Values) if (h.dynamicData.level < PlayerManager.me.playerLevel) return true;
         return false;
     }

@@ -5,12 +5,12 @@ using LitJson;
 using UnityEngine;
 
 public enum HeroProperty { ATTACK, MAGIC, DEFENSE, ANTIMAGIC, PHYCRIT, HEALTH, SPEED, ATTUP, PHYDEFUP, MAGDEFUP }
-public enum EffectPos { BODY, HEAD, FOOT }
-public enum SkillPos { ATTACK, SKILL1, SKILL2, SKILL3, SUPER }
-public enum HeroAnimation { IDLE, RUN, ATTACK, SPAWN, DIE }
+public enum EffectPos { BODY }
+public enum SkillPos { ATTACK, SKILL1, SKILL2 }
+public enum HeroAnimation { }
 public enum HeroState { NORMAL, DIE }
-public enum HeroType { Strength, Intelligence, Agility }
-public enum FloatTextType { BUFF, DEBUFF, HURT }
+public enum HeroType { Strength, Intelligence }
+public enum FloatTextType { BUFF, DEBUFF }
 public enum HitTargetType { TARGET, SELF }
 [Flags] public enum LegalTargetType { SELF = 1, FRIEND = 2, ENEMY = 4 }
 
@@ -99,8 +99,7 @@ public class MatchManager
     public static MatchManager instance { get { return _instance ?? (_instance = new MatchManager()); } }
     public static void Reset() { _instance = null; }
     public List<object> frameData = new List<object>();
-    public float timeScale = 1;
-    public float deltaTime { get { return Time.deltaTime * timeScale; } }
+    public float deltaTime { get { return Time.deltaTime; } }
     public Match match = new Match();
     public MatchObject myTeamMO = new MatchObject("MyTeam");
     public MatchObject oppTeamMO = new MatchObject("OppTeam");

@@ -8,7 +8,6 @@ namespace Basic.Protocols
     // 以名字称呼的命令号
     public enum PROTOCOL
     {
-        GET_PLAYER_INFO = 10001,
         B_HTTP_BIND = 10002,
     }
 }

@@ -14,11 +14,9 @@ namespace Basic.Net.Protocol
     {
         public readonly int id;
         public readonly Type replyType;
-        public readonly string desc;
-        public readonly bool flag;
         public CmdAttribute(int id, Type replyType, string desc, bool flag)
         {
-            this.id = id; this.replyType = replyType; this.desc = desc; this.flag = flag;
+            this.id = id; this.replyType = replyType;
         }
     }
 
@@ -95,14 +93,10 @@ namespace Basic.Net.Stream.Utility
 
         static void Write(BinaryWriter w, object v, Type t)
         {
-            if (t.IsEnum) t = Enum.GetUnderlyingType(t);
             if (t == typeof(byte)) w.Write(Convert.ToByte(v));
-            else if (t == typeof(sbyte)) w.Write(Convert.ToSByte(v));
             else if (t == typeof(short)) w.Write(Convert.ToInt16(v));
             else if (t == typeof(int)) w.Write(Convert.ToInt32(v));
             else if (t == typeof(long)) w.Write(Convert.ToInt64(v));
-            else if (t == typeof(float)) w.Write(Convert.ToSingle(v));
-            else if (t == typeof(double)) w.Write(Convert.ToDouble(v));
             else if (t == typeof(bool)) w.Write(Convert.ToBoolean(v));
             else if (t == typeof(string))
             {
@@ -126,14 +120,10 @@ namespace Basic.Net.Stream.Utility
 
         static object Read(BinaryReader r, Type t)
         {
-            if (t.IsEnum) return Enum.ToObject(t, Read(r, Enum.GetUnderlyingType(t)));
             if (t == typeof(byte)) return r.ReadByte();
-            if (t == typeof(sbyte)) return r.ReadSByte();
             if (t == typeof(short)) return r.ReadInt16();
             if (t == typeof(int)) return r.ReadInt32();
             if (t == typeof(long)) return r.ReadInt64();
-            if (t == typeof(float)) return r.ReadSingle();
-            if (t == typeof(double)) return r.ReadDouble();
             if (t == typeof(bool)) return r.ReadBoolean();
             if (t == typeof(string))
             {

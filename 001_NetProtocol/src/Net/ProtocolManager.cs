@@ -29,15 +29,12 @@ namespace Basic.Managers
 
         ProtocolManager() { _idle = () => waiting; }
 
-        public bool connected { get { return _connected; } }
-
         // 有请求在等回复或有回复未派发时为真
         public bool waiting { get { return !_replies.IsEmpty || (_connected && _pending > 0); } }
 
         public void Connect(string ip, int port)
         {
-            Close();
-            if (!UnityEngine.Engine.idleChecks.Contains(_idle)) UnityEngine.Engine.idleChecks.Add(_idle);
+            UnityEngine.Engine.idleChecks.Add(_idle);
             _client = new TcpClient();
             _client.NoDelay = true;
             _client.Connect(ip, port);
@@ -148,7 +145,7 @@ namespace Basic.Managers
             var s = (NetworkStream)o;
             int cmd, code; byte[] payload;
             while (ReadFrame(s, out cmd, out code, out payload)) _replies.Enqueue(new Frame { cmd = cmd, code = code, body = payload });
-            if (s == _stream) _connected = false;
+            _connected = false;
         }
     }
 }

@@ -19,7 +19,6 @@ public static class GameConfig
         JsonData s = JsonMapper.ToObject(File.ReadAllText(settingsFile ?? Path.Combine(ResourcesDir(), "settings.json")));
         var id = (PlatformDataEnum)Enum.Parse(typeof(PlatformDataEnum), (string)s["platformId"]);
         PlatformData pd = Array.Find(PlatformDataAll.all, p => p.id == id);
-        if (pd == null) throw new ArgumentException("no platform entry " + id);
         platformData = pd;
         LANGUAGE = pd.language;
         BINDPORT = pd.bindPort;
@@ -32,6 +31,6 @@ public static class GameConfig
     // 与引擎相同（UnityEngine.Resources.root）
     public static string ResourcesDir()
     {
-        return UnityEngine.Resources.root ?? throw new DirectoryNotFoundException("Resources/settings.json");
+        return UnityEngine.Resources.root;
     }
 }

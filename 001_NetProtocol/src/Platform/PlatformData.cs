@@ -62,8 +62,8 @@ public enum SDKChannelLabel
     CHANNEL_yxq, CHANNEL_qixiazi, CHANNEL_aiyouxi, CHANNEL_liantong, CHANNEL_qzone,
 }
 
-public enum VersionType { develop, release }
+public enum VersionType { release }
 
 public enum Language { ZH_CN, EN_US, ES_ES, RU_RU, JA }
 
-public enum JZBuildTarget { Android, iOS, WebPlayer }
+public enum JZBuildTarget { }

@@ -3,7 +3,6 @@ public class CameraData
     public enum Type
     {
         Normal,
-        Battle,
     }
 }
 

@@ -8,7 +8,6 @@ public static class GamePrefs
 {
     public static string FilePath = Path.Combine(System.AppContext.BaseDirectory, "gameprefs.txt");
     private static Dictionary<string, string> _values;
-    private static readonly object _lock = new object();
 
     private static Dictionary<string, string> Values
     {
@@ -22,15 +21,12 @@ public static class GamePrefs
     /// <summary>重新从文件读取 (一次"重启").</summary>
     public static void Load()
     {
-        lock (_lock)
+        _values = new Dictionary<string, string>();
+        if (!File.Exists(FilePath)) return;
+        foreach (string line in File.ReadAllLines(FilePath))
         {
-            _values = new Dictionary<string, string>();
-            if (!File.Exists(FilePath)) return;
-            foreach (string line in File.ReadAllLines(FilePath))
-            {
-                int i = line.IndexOf('=');
-                if (i > 0) _values[line.Substring(0, i)] = line.Substring(i + 1).Replace("\\n", "\n");
-            }
+            int i = line.IndexOf('=');
+            if (i > 0) _values[line.Substring(0, i)] = line.Substring(i + 1);
         }
     }
 
@@ -43,28 +39,12 @@ public static class GamePrefs
         return Values.TryGetValue(key, out s) && int.TryParse(s, out v) ? v : defaultValue;
     }
 
-    public static string GetString(string key, string defaultValue = "")
+    public static void SetInt(string key, int value)
     {
-        string s;
-        return Values.TryGetValue(key, out s) ? s : defaultValue;
-    }
-
-    public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-
-    public static void SetString(string key, string value)
-    {
-        Values[key] = value ?? "";
-        Save();
-    }
-
-    public static void Save()
-    {
-        lock (_lock)
-        {
-            var lines = new List<string>();
-            foreach (var kv in Values) lines.Add(kv.Key + "=" + kv.Value.Replace("\n", "\\n"));
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
-            File.WriteAllLines(FilePath, lines);
-        }
+        Values[key] = value.ToString();
+        var lines = new List<string>();
+        foreach (var kv in Values) lines.Add(kv.Key + "=" + kv.Value);
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
+        File.WriteAllLines(FilePath, lines);
     }
 }

@@ -35,7 +35,7 @@ public class ItemManager
         var file = JsonMapper.ToObject<GoodsFile>(File.ReadAllText(Path.Combine(GameConfig.ResourcesDir(), "Data", "goods.json")));
         _goods = new Dictionary<int, GoodsEntity>();
         foreach (var g in file.goods) _goods[g.id] = g;
-        _propertyNames = file.propertyNames ?? new Dictionary<string, string>();
+        _propertyNames = file.propertyNames;
     }
 
     public GoodsEntity GetGoods(int id)
@@ -48,16 +48,11 @@ public class ItemManager
     /// <summary>"1:120|3:45" -> "Attack +120\nArmor +45"</summary>
     public string ParsePropertiesString(int id)
     {
-        GoodsEntity g = GetGoods(id);
-        if (g == null || string.IsNullOrEmpty(g.properties)) return "";
         var lines = new List<string>();
-        foreach (string p in g.properties.Split('|'))
+        foreach (string p in GetGoods(id).properties.Split('|'))
         {
             string[] kv = p.Split(':');
-            if (kv.Length != 2) continue;
-            string name;
-            if (!_propertyNames.TryGetValue(kv[0], out name)) name = "#" + kv[0];
-            lines.Add(name + " +" + kv[1]);
+            lines.Add(_propertyNames[kv[0]] + " +" + kv[1]);
         }
         return string.Join("\n", lines);
     }

@@ -14,8 +14,6 @@ public class NewActivityManager
     {
         public int id;
         public byte status;
-        public int progress;
-        public int leftSeconds;
         public bool canClaim { get { return status == STATUS_FINISH; } }
     }
 
@@ -24,8 +22,6 @@ public class NewActivityManager
     /// <summary>监听 35001 (全部) / 35002 (更新), 并拉取列表.</summary>
     public void Init()
     {
-        ProtocolManager.RemoveListener<Basic.Net.Protocol.PtAction<UpdateActivityDown[]>>(35001, _OnList);
-        ProtocolManager.RemoveListener<Basic.Net.Protocol.PtAction<UpdateActivityDown[]>>(35002, _OnUpdate);
         ProtocolManager.AddListener<Basic.Net.Protocol.PtAction<UpdateActivityDown[]>>(35001, _OnList);
         ProtocolManager.AddListener<Basic.Net.Protocol.PtAction<UpdateActivityDown[]>>(35002, _OnUpdate);
         ProtocolManager.Send(35001);
@@ -36,20 +32,20 @@ public class NewActivityManager
         return activityList.Exists(a => a.canClaim);
     }
 
-    private void _OnList(int errCode, UpdateActivityDown[] list = null)
+    private void _OnList(int errCode, UpdateActivityDown[] list)
     {
         if (errCode != 0) return;
         activityList.Clear();
         _OnUpdate(errCode, list);
     }
 
-    private void _OnUpdate(int errCode, UpdateActivityDown[] list = null)
+    private void _OnUpdate(int errCode, UpdateActivityDown[] list)
     {
         if (errCode != 0) return;
-        foreach (var a in list ?? new UpdateActivityDown[0])
+        foreach (var a in list)
         {
             activityList.RemoveAll(o => o.id == a.id);
-            activityList.Add(new GoingActivity { id = a.id, status = a.status, progress = a.progress, leftSeconds = a.leftSeconds });
+            activityList.Add(new GoingActivity { id = a.id, status = a.status });
         }
         var sign = activityList.Find(a => a.id == SIGN_IN_ID);
         SignInManager.instance.isOperate = sign != null && sign.canClaim;

@@ -2,16 +2,13 @@ using System.Collections.Generic;
 
 public enum TaskStatus
 {
-    TASK_DOING = 0,
     TASK_FINISH = 1,   //完成未领取
     TASK_HAS_RECP = 2, //已领取
 }
 
 public enum TaskRewardID
 {
-    gold = 1,
     exp = 2,
-    diamond = 3,
 }
 
 //任务 (服务器下发)
@@ -39,7 +36,6 @@ public class TaskManager
     /// <summary>按 id 更新或加入.</summary>
     public void UpdateTasks(Tasklist[] tasks)
     {
-        if (tasks == null) return;
         foreach (var t in tasks)
         {
             int i = updateTask.FindIndex(o => o.id == t.id);

@@ -16,12 +16,6 @@ public class TaskProxy : Proxy
         ProtocolManager.AddListener<Basic.Net.Protocol.PtAction<Tasklist[]>>(32002, _OnGetTask);
     }
 
-    public override void OnRemove()
-    {
-        ProtocolManager.RemoveListener<Basic.Net.Protocol.PtAction<Tasklist[]>>(32001, _OnTaskList);
-        ProtocolManager.RemoveListener<Basic.Net.Protocol.PtAction<Tasklist[]>>(32002, _OnGetTask);
-    }
-
     public void RequestTasks()
     {
         ProtocolManager.Send(32001);
@@ -33,14 +27,14 @@ public class TaskProxy : Proxy
         ProtocolManager.Send(32002, new NetProtocol.Get_task_rewardUp { ids = ids });
     }
 
-    private void _OnTaskList(int errCode, Tasklist[] tasks = null)
+    private void _OnTaskList(int errCode, Tasklist[] tasks)
     {
         if (errCode != 0) return;
-        TaskManager.instance.updateTask = new List<Tasklist>(tasks ?? new Tasklist[0]);
+        TaskManager.instance.updateTask = new List<Tasklist>(tasks);
         SendNotification(GameEvent.UI.UPDATE_TOWN_PLAYINFO);
     }
 
-    private void _OnGetTask(int errCode, Tasklist[] tasks = null)
+    private void _OnGetTask(int errCode, Tasklist[] tasks)
     {
         if (errCode != 0)
         {

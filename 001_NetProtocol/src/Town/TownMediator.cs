@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using UnityEngine;
 
 /// <summary>
 /// 主城: 打开 WebTownUI, 状态栈 push/pop, 右侧栏, 红点刷新; 下载有礼与物品信息的打开/关闭.

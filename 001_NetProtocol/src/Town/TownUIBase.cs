@@ -9,7 +9,6 @@ public abstract class TownUIBase : MonoBehaviour
 {
     public enum State
     {
-        Normal,
         Bar_Menu_DisableTask,
         Bar_DisableMenu,
     }
@@ -26,8 +25,6 @@ public abstract class TownUIBase : MonoBehaviour
     protected List<int> _depths = new List<int>();
     protected bool _bHornState = true;
 
-    public State TopState { get { return _states.Count > 0 ? _states[_states.Count - 1] : State.Normal; } }
-
     void Start() { _Init(); }
 
     void OnDestroy() { _Dispose(); }
@@ -36,15 +33,10 @@ public abstract class TownUIBase : MonoBehaviour
 
     protected virtual void _Dispose() { }
 
-    public virtual void PushState(State state)
-    {
-        _depths.Add(AdjustPanelDepth());
-        _states.Add(state);
-        _UpdateState();
-    }
+    public abstract void PushState(State state);
 
     //关闭最上层的状态, 回到主城
-    public virtual void PopState()
+    public void PopState()
     {
         if (_states.Count > 0)
         {
@@ -58,7 +50,7 @@ public abstract class TownUIBase : MonoBehaviour
 
     protected virtual void _UpdateState() { }
 
-    public virtual void CheckBackToTown() { _UpdateState(); }
+    public abstract void CheckBackToTown();
 
     /// <summary>把主城的 UIPanel 提到新打开的界面之上, 返回新深度.</summary>
     protected int AdjustPanelDepth()
@@ -70,8 +62,7 @@ public abstract class TownUIBase : MonoBehaviour
 
     private void _SetDepth(int depth)
     {
-        UIPanel panel = GetComponent<UIPanel>();
-        if (panel != null) panel.depth = depth;
+        GetComponent<UIPanel>().depth = depth;
     }
 
     //新手引导: 回到主城时检查
@@ -82,6 +73,6 @@ public abstract class TownUIBase : MonoBehaviour
 
     public void ShowRightBar(bool show)
     {
-        if (rightBar != null) rightBar.SetActive(show);
+        rightBar.SetActive(show);
     }
 }

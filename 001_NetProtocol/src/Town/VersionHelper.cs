@@ -10,8 +10,7 @@ using UnityEngine;
 //需要下载的资源包 (来自 Builder_VersionBundle)
 public class VersionBundle
 {
-    public string id, url, version;
-    public int level;
+    public string id;
     public uint size;
 }
 
@@ -57,14 +56,14 @@ public class VersionHelper
     private List<Builder_VersionBundle> _LevelBundles(int level)
     {
         var list = new List<Builder_VersionBundle>();
-        if (Config != null && Config.bundles != null)
+        if (Config != null)
             foreach (var b in Config.bundles) if (b.level == level) list.Add(b);
         return list;
     }
 
     private string _LocalPath(Builder_VersionBundle b) { return Path.Combine(BundleDir, b.id + "_" + b.version); }
 
-    public bool IsBundleKept(Builder_VersionBundle b)
+    private bool IsBundleKept(Builder_VersionBundle b)
     {
         var f = new FileInfo(_LocalPath(b));
         return f.Exists && f.Length == b.size;
@@ -143,7 +142,7 @@ public class VersionHelper
 
         public BundleLoader(Builder_VersionBundle b, string url, string path)
         {
-            versionBundle = new VersionBundle { id = b.id, url = b.url, version = b.version, level = b.level, size = (uint)b.size };
+            versionBundle = new VersionBundle { id = b.id, size = (uint)b.size };
             Task.Run(() => _Load(url, path));
         }
 

@@ -36,8 +36,6 @@ public class FormationModule : GameModule
     public override void OnAdd(object data)
     {
         _mutual = (MutualFormation)data;
-        // 一次只开一个阵容 (卡片刷新后按钮可能挂了两次监听)
-        foreach (GameModule m in ModuleManager.instance.modules.ToArray()) if (m is FormationModule && m != this) m.Close();
         _heroes = UIUtil.GetChildByName<Phalanx>(gameObject, "Heroes");
         Pool.GetComponent<UIEventListener>(UIUtil.GetChildByName<UIButton>(gameObject, "btnConfirm")).onClick = _OnClickBtnConfirm;
         Pool.GetComponent<UIEventListener>(UIUtil.GetChildByName<UIButton>(gameObject, "btnClose")).onClick = go => Close();
@@ -70,11 +68,6 @@ public class FormationModule : GameModule
     void _OnClickBtnConfirm(GameObject go)
     {
         List<int> chosen = Chosen();
-        if (chosen.Count == 0)
-        {
-            Hint.Show(OTManager.Get("gui_formation_empty"));
-            return;
-        }
         TreasureManager tm = TreasureManager.Instance;
         switch (_mutual.type)
         {

@@ -40,7 +40,7 @@ public class GuildManager
 
     void _OnMembers(int errCode, Get_guild_memberDown[] members)
     {
-        if (errCode != 0 || members == null) return;
+        if (errCode != 0) return;
         MemberData.Clear();
         foreach (var m in members)
         {
@@ -59,6 +59,5 @@ namespace NetProtocol
     public class Get_guild_infoDown
     {
         public long guild_id;
-        public string guild_name;
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 
@@ -29,7 +28,6 @@ public class MineCommonTplItem
 
 public class VipTplItem
 {
-    public int level;
     public int mine_num;
 }
 

@@ -17,7 +17,6 @@ public class TreasureManager
 
     public MineTreasureData meTreasureData;
     public PlunderTreasureData nowPlunderTreasure;
-    public DefRecordData defRecordData;
     /// <summary>true: the formation sets a new dig (setMineId = template id); false: it resets the team of resetMineId.</summary>
     public bool isMine;
     public int setMineId;

@@ -4,7 +4,6 @@ using Basic.Managers;
 using NetProtocol;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using UnityEngine;
 
 /// <summary>
 /// 寻宝界面中介: each SHOW_X opens its view (Resources/UI/&lt;view&gt;) and hands it the notification's argument; each
@@ -66,9 +65,7 @@ public class TreasureMediator : Mediator
         Panel panel = _Find(view);
         if (panel == null)
         {
-            GameObject go = Pool.GetUI(view);
-            if (go == null) return;
-            panel = go.GetComponent<Panel>();
+            panel = Pool.GetUI(view).GetComponent<Panel>();
         }
         _Hand(panel, note.Body);
     }

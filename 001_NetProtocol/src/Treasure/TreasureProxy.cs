@@ -55,8 +55,7 @@ public class TreasureProxy : Proxy
         if (Failed(errCode, 39008)) return;
         Facade.Instance.SendNotification("HIDE_TREASURE_MINETEAMPANEL");
         // 派往被邀请的矿: 再取那个矿; 自己的矿: 再取宝藏数据
-        MineTreasureData me = TreasureManager.Instance.meTreasureData;
-        if (me != null && System.Array.Exists(me.mineDatas, m => m.id == data.mineId)) ProtocolManager.Send(39001);
+        if (System.Array.Exists(TreasureManager.Instance.meTreasureData.mineDatas, m => m.id == data.mineId)) ProtocolManager.Send(39001);
         else ProtocolManager.Send(39014, data.mineId);
     }
 
@@ -65,8 +64,7 @@ public class TreasureProxy : Proxy
     {
         EventManager.instance.DispatchEvent(TreasureManager.Instance, TreasureManager.SHOWORHIDERESEARCHEFFECT, false);
         if (Failed(errCode, 39003)) return;
-        MineTreasureData me = TreasureManager.Instance.meTreasureData;
-        if (me != null) me.researchCost = nextCost;
+        TreasureManager.Instance.meTreasureData.researchCost = nextCost;
         TreasurePanel p = Open<TreasurePanel>();
         if (p != null) p.UpdateResearchCost();
         ProtocolManager.Send(39004);
@@ -83,7 +81,7 @@ public class TreasureProxy : Proxy
     void _OnFightResult(int errCode, Treasure_Fight_Result_Down[] data)
     {
         if (Failed(errCode, 39006)) return;
-        TreasureManager.Instance.treasureReward = data ?? new Treasure_Fight_Result_Down[0];
+        TreasureManager.Instance.treasureReward = data;
         Facade.Instance.SendNotification("HIDE_TREASUREDEFTEAMPANEL");
         TreasurePanel p = Open<TreasurePanel>();
         if (p != null) p.UpdatePlunderPanel(TreasureManager.Instance.fightResult == 1);
@@ -106,7 +104,6 @@ public class TreasureProxy : Proxy
     void _OnDefRecord(int errCode, DefRecordData data)
     {
         if (Failed(errCode, 39009)) return;
-        TreasureManager.Instance.defRecordData = data;
         TreasureRecordPanel p = Open<TreasureRecordPanel>();
         if (p != null) p.UpdateTreasureRecordPanel(data);
     }
@@ -122,8 +119,8 @@ public class TreasureProxy : Proxy
 
     void _OnEnergyBread(int errCode, EnergyBreadData data)
     {
+        if (Failed(errCode, 39012)) return;
         MineTreasureData me = TreasureManager.Instance.meTreasureData;
-        if (Failed(errCode, 39012) || me == null) return;
         me.energyBread = data.energyBread;
         me.startRecoverTime = data.startRecoverTime;
         TreasurePanel p = Open<TreasurePanel>();

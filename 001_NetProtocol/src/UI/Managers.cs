@@ -19,7 +19,7 @@ namespace Basic.Managers
         /// <summary>EventCallback 收到全部参数; 其它委托按其参数个数取前几个.</summary>
         public void DispatchEvent(object target, string name, params object[] args)
         {
-            if (target == null || !_map.TryGetValue((target, name), out var list)) return;
+            if (!_map.TryGetValue((target, name), out var list)) return;
             foreach (var d in list.ToArray())
             {
                 if (d is EventCallback cb) { cb(args); continue; }
@@ -32,13 +32,12 @@ namespace Basic.Managers
 
         void _Add(object target, string name, Delegate d)
         {
-            if (target == null || d == null) return;
             if (!_map.TryGetValue((target, name), out var list)) _map[(target, name)] = list = new List<Delegate>();
             list.Add(d);
         }
         void _Remove(object target, string name, Delegate d)
         {
-            if (target != null && _map.TryGetValue((target, name), out var list)) list.Remove(d);
+            if (_map.TryGetValue((target, name), out var list)) list.Remove(d);
         }
     }
 
@@ -50,16 +49,14 @@ namespace Basic.Managers
         public static string Get(string key, params string[] args)
         {
             if (_texts == null) Load();
-            string text = key != null && _texts.TryGetValue(key, out var v) ? v : key;
-            return args != null && args.Length > 0 && text != null ? string.Format(text, args) : text;
+            string text = _texts.TryGetValue(key, out var v) ? v : key;
+            return args.Length > 0 ? string.Format(text, args) : text;
         }
 
-        public static void Load()
+        static void Load()
         {
             _texts = new Dictionary<string, string>();
-            TextAsset asset = Resources.Load<TextAsset>("texts");
-            if (asset == null) return;
-            foreach (string line in asset.text.Split('\n'))
+            foreach (string line in Resources.Load<TextAsset>("texts").text.Split('\n'))
             {
                 int eq = line.IndexOf('=');
                 if (eq > 0 && !line.StartsWith("#")) _texts[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).TrimEnd('\r').Replace("\\n", "\n");
@@ -79,7 +76,6 @@ namespace Basic.Managers
             if (go.transform.parent == null) go.transform.SetParent(Pool.uiRoot.transform, false);
             GameModule module = (GameModule)(go.GetComponent(type) ?? go.AddComponent(type));
             modules.Add(module);
-            module.data = data;
             module.OnAdd(data);
             return module;
         }
@@ -87,14 +83,13 @@ namespace Basic.Managers
         public void RemoveModule(GameModule module)
         {
             modules.Remove(module);
-            if (module) UnityEngine.Object.Destroy(module.gameObject);
+            UnityEngine.Object.Destroy(module.gameObject);
         }
     }
 
     /// <summary>附加模块的基类: OnAdd 收到 AddAdditionalModule 的数据; Close 关闭模块.</summary>
     public abstract class GameModule : MonoBehaviour
     {
-        public object data;
         public abstract void OnAdd(object data);
         public void Close() { ModuleManager.instance.RemoveModule(this); }
     }
@@ -104,7 +99,6 @@ public static class GameEvent
 {
     public static class UI
     {
-        public const string SHOW_DOWN_GIFT_PANEL = "SHOW_DOWN_GIFT_PANEL";
         public const string HIDE_DOWN_GIFT_PANEL = "HIDE_DOWN_GIFT_PANEL";
         public const string SHOW_FACEBOOK_BIND = "SHOW_FACEBOOK_BIND";
         public const string HIDE_FACEBOOK_BIND = "HIDE_FACEBOOK_BIND";

@@ -13,13 +13,8 @@ public class Phalanx : MonoBehaviour
 
     public void Reset(int rows, int cols, int count)
     {
-        if (template == null && transform.childCount > 0) template = transform.GetChild(0).gameObject;
-        if (template != null && template.transform.parent == transform) template.SetActive(false);
-        if (template == null)
-        {
-            Debug.LogError(name + ": phalanx without template");
-            return;
-        }
+        if (template == null) template = transform.GetChild(0).gameObject;
+        if (template.transform.parent == transform) template.SetActive(false);
         items.RemoveAll(go => !go);
         while (items.Count > count)
         {
@@ -36,9 +31,8 @@ public class Phalanx : MonoBehaviour
             go.SetActive(true);
             items.Add(go);
         }
-        int perRow = cols > 0 ? cols : Mathf.Max(1, count / Mathf.Max(1, rows));
         for (int i = 0; i < count; i++)
-            items[i].transform.localPosition = new Vector3(i % perRow * cellWidth, -(i / perRow) * cellHeight, 0f);
+            items[i].transform.localPosition = new Vector3(i % cols * cellWidth, -(i / cols) * cellHeight, 0f);
     }
 }
 
@@ -52,7 +46,7 @@ public class AsynPhalanx : Phalanx
     public void Build<TItem, TData>(int rows, int cols, TData[] datas) where TItem : Component, IAsynPhalanxItem<TData>
     {
         Reset(rows, cols, datas.Length);
-        for (int i = 0; i < datas.Length && i < items.Count; i++)
+        for (int i = 0; i < datas.Length; i++)
             Pool.GetComponent<TItem>(items[i]).data = datas[i];
     }
 }

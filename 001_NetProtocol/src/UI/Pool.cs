@@ -18,13 +18,7 @@ public static class Pool
 
     public static GameObject GetUI(string name)
     {
-        GameObject prefab = Resources.Load<GameObject>("UI/" + name);
-        if (prefab == null)
-        {
-            Debug.LogError("no view UI/" + name);
-            return null;
-        }
-        GameObject go = Object.Instantiate(prefab, uiRoot.transform);
+        GameObject go = Object.Instantiate(Resources.Load<GameObject>("UI/" + name), uiRoot.transform);
         go.name = name;
         return go;
     }
@@ -59,18 +53,17 @@ public static class Pool
 
 public static class UIUtil
 {
-    /// <summary>在 go 的子孙中 (按树序; includeInactive 为 false 时跳过未激活的) 找第一个名为 name 且有 T 的对象.</summary>
+    /// <summary>在 go 的子孙中 (按树序, 含未激活的) 找第一个名为 name 且有 T 的对象.</summary>
     public static T GetChildByName<T>(GameObject go, string name, bool includeInactive = true) where T : Component
     {
         foreach (Transform child in go.transform)
         {
-            if (!includeInactive && !child.gameObject.activeSelf) continue;
             if (child.name == name)
             {
                 T c = child.GetComponent<T>();
                 if (c != null) return c;
             }
-            T found = GetChildByName<T>(child.gameObject, name, includeInactive);
+            T found = GetChildByName<T>(child.gameObject, name);
             if (found != null) return found;
         }
         return null;
@@ -78,15 +71,14 @@ public static class UIUtil
 
     public static T GetComponentByName<T>(T[] arr, string name) where T : Component
     {
-        return arr.FirstOrDefault(c => c != null && c.name == name);
+        return arr.FirstOrDefault(c => c.name == name);
     }
 
     /// <summary>物品图标: 图标名、品质框 (quality_N)、碎片标记.</summary>
     public static void SetItemSprite(UISprite icon, UISprite grade, UISprite part, GoodsEntity goods)
     {
-        if (goods == null) return;
-        if (icon != null) icon.spriteName = goods.icon;
-        if (grade != null) grade.spriteName = "quality_" + goods.quality;
-        if (part != null) part.gameObject.SetActive(goods.part);
+        icon.spriteName = goods.icon;
+        grade.spriteName = "quality_" + goods.quality;
+        part.gameObject.SetActive(goods.part);
     }
 }

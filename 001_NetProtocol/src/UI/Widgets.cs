@@ -1,5 +1,4 @@
 using System;
-using Basic.Managers;
 using UnityEngine;
 
 namespace Dxx.Util
@@ -14,36 +13,24 @@ namespace Dxx.Util
     {
         UIProgressBar _bar;
         float _from, _to, _time, _t;
-        Action _onFinish;
         bool _running;
 
-        /// <summary>smooth 为 false 时直接跳到目标值; 结束时调用 onFinish.</summary>
         public void Do(float to, float time, Action onFinish, bool smooth, bool loop, bool realTime)
         {
             _bar = GetComponent<UIProgressBar>();
-            if (_bar == null) return;
             _from = _bar.value;
             _to = to;
-            _time = smooth ? time : 0f;
+            _time = time;
             _t = 0f;
-            _onFinish = onFinish;
             _running = true;
-            Step(0f);
         }
 
         void Update()
         {
-            if (_running) Step(Time.deltaTime);
-        }
-
-        void Step(float dt)
-        {
-            _t += dt;
-            float f = _time > 0f ? Mathf.Clamp01(_t / _time) : 1f;
-            _bar.value = Mathf.Lerp(_from, _to, f);
-            if (f < 1f) return;
-            _running = false;
-            if (_onFinish != null) _onFinish();
+            if (!_running) return;
+            _t += Time.deltaTime;
+            _bar.value = Mathf.Lerp(_from, _to, Mathf.Clamp01(_t / _time));
+            _running = _t < _time;
         }
     }
 }
@@ -69,7 +56,6 @@ public class Hint : MonoBehaviour
         Debug.Log("[hint] " + text);
         if (_current) Destroy(_current);
         _current = Pool.GetUI("Hint");
-        if (_current == null) return;
         _current.GetComponent<Hint>().txtHint.text = text;
         Destroy(_current, duration);
     }
