@@ -46,9 +46,9 @@ namespace Servers
             {
                 int vip = From<Get_player_infoDown>(Section("player")).playerVipLevel;
                 if (treasure.mines.Count >= tpl.vipTplItems[vip].mine_num) throw new Fail(ERR_MINE_MAX);
-                if (tpl.GetMineById(up.mineId) == null) throw new Fail(ERR_NO_MINE);
-                _CheckHeroes(up.heroArray);
                 MineTplItem t = tpl.GetMineById(up.mineId);
+                if (t == null) throw new Fail(ERR_NO_MINE);
+                _CheckHeroes(up.heroArray);
                 treasure.mines.Add(new OwnMine { cfgId = up.mineId, id = _nextMineId++, endTime = NowSeconds + t.lastTime, heroes = up.heroArray });
                 return up;
             });

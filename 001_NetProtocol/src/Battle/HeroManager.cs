@@ -72,6 +72,12 @@ public class HeroManager
     public Dictionary<byte, GuildMercenaryData> mercenaryData = new Dictionary<byte, GuildMercenaryData>();
     public int summonAmount;
 
+    HeroManager()
+    {
+        ProtocolManager.AddListener<PtAction<Update_heroDown[]>>(64001, _OnHeroes);
+        ProtocolManager.AddListener<PtAction<Get_teamDown>>(64005, _OnTeam);
+    }
+
     public void LoadTemplates()
     {
         var json = JsonMapper.ToObject(Resources.Load<TextAsset>("Data/heroes").text);
@@ -96,8 +102,6 @@ public class HeroManager
     /// <summary>Asks the game server for the own heroes and teams (64005 body: the team id).</summary>
     public void Fetch()
     {
-        ProtocolManager.AddListener<PtAction<Update_heroDown[]>>(64001, _OnHeroes);
-        ProtocolManager.AddListener<PtAction<Get_teamDown>>(64005, _OnTeam);
         ProtocolManager.Send(64001);
         ProtocolManager.Send(64005, (int)TeamData.Type.Treasure);
     }

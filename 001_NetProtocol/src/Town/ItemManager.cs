@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
+using UnityEngine;
 
 //物品模板
 public class GoodsEntity
@@ -32,7 +32,7 @@ public class ItemManager
     private void _Load()
     {
         if (_goods != null) return;
-        var file = JsonMapper.ToObject<GoodsFile>(File.ReadAllText(Path.Combine(GameConfig.ResourcesDir(), "Data", "goods.json")));
+        var file = JsonMapper.ToObject<GoodsFile>(Resources.Load<TextAsset>("Data/goods").text);
         _goods = new Dictionary<int, GoodsEntity>();
         foreach (var g in file.goods) _goods[g.id] = g;
         _propertyNames = file.propertyNames;
