@@ -73,6 +73,7 @@ public class BattleTests
         var e = axe.GetComponents<HeroPropertyEffect>().Single();
         Assert.Equal(10 + 5 * 2, e.value);
         Assert.False(e.isOneTurn);
+        Assert.All(Build(1004, 3).GetComponents<HeroPropertyEffect>(), m => Assert.False(m.isOneTurn));   // multi passive too
         // team armor: on every hero of the side, caster as actor; rate 1000+500 per lv in 1/10000, life 300+50 in 1/100 s
         var armor = ally.GetComponents<RateArmor>();
         Assert.Empty(armor);                        // the ally was built after the armor spawned
@@ -137,7 +138,7 @@ public class BattleTests
         Assert.Equal(4, e.Change(HeroProperty.SPEED, 4, friend));
         Assert.Equal(-6, e.Change(HeroProperty.SPEED, 4, enemy));
         Assert.Equal(4, e.Change(HeroProperty.ATTUP, 4, enemy));
-        Assert.Contains(MatchManager.instance.frameData, f => f is FFloatText t && t.type == FloatTextType.DEBUFF);
+        Assert.Contains(MatchManager.instance.frameData, f => f is FFloatText t && t.type == FloatTextType.DEBUFF && t.text == "Speed down");
         UnityEngine.Object.Destroy(e);
         Frames(0.05f);
         Assert.Equal(0, enemy.GetProperty(HeroProperty.SPEED));

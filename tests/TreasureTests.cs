@@ -133,6 +133,8 @@ public class TreasureTests
         Assert.False(Shown("TreasureMineTeamPanel/btnReset"));
         Click(Card + "1/MineItem/btnHero2");
         Assert.Equal("Tilde", Text("TreasureMineTeamPanel/txtName"));
+        Click(Card + "1/MineItem/btnHero");   // the open panel now shows the own team
+        Assert.True(Shown("TreasureMineTeamPanel/btnReset"));
     }
 
     [Fact]
@@ -236,6 +238,7 @@ public class TreasureTests
         Click("TreasureInvitePanel/DragPanel/Container/InviteMemberItem1/btnToggle");
         Click("TreasureInvitePanel/DragPanel/Container/InviteMemberItem2/btnToggle");
         Assert.Equal("2", Text("TreasureInvitePanel/txtInviteNum"));
+        var closedRow = TestHost.Find<UIToggle>("TreasureInvitePanel/DragPanel/Container/InviteMemberItem1/btnToggle");
         Click("TreasureInvitePanel/btnComfirm");
         Assert.Equal("Mira Oskar ", Text("TreasureInviteAlert/txtMember"));
         TestHost.Type("TreasureInviteAlert/Input", "come dig");
@@ -247,6 +250,12 @@ public class TreasureTests
         Click(Card + "1/MineItem/btnInvite2");
         Click("TreasureInviteAlert/btnConfirm");
         Assert.Equal(4, Program.game.lastChat.playerList.Length);
+        Click(Card + "1/MineItem/btnInvite2");
+        Click("TreasureInviteAlert/btnChange");
+        Click("TreasureInvitePanel/btnClear");
+        Assert.True(closedRow.value);   // rows of a closed list no longer follow clear
+        Click("TreasureInvitePanel/btnClose");
+        Click("TreasureInviteAlert/btnCancel");
 
         GuildManager.instance.oneselfData.guildId = 0;
         TestHost.ClearLog();

@@ -150,6 +150,8 @@ public class FacebookBind : MonoBehaviour
         _wResp = _wReq.GetResponse();
         _sr = new System.IO.StreamReader(_wResp.GetResponseStream());
         string errorCodeOutSide = _sr.ReadToEnd();
+        _sr.Close();
+        _wResp.Close();
         Debug.Log("the errorCodeOutSide is:" + errorCodeOutSide);
         if (errorCodeOutSide != null)
         {

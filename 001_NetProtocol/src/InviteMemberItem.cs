@@ -34,6 +34,11 @@ public class InviteMemberItem : MonoBehaviour , IAsynPhalanxItem<Get_guild_membe
 		EventManager.instance.AddEventListener(TreasureManager.Instance,TreasureManager.SELECT_MEMBER_OPERATE,memberOperate);	
 	}
 
+	void OnDestroy()
+	{
+		EventManager.instance.RemoveEventListener(TreasureManager.Instance,TreasureManager.SELECT_MEMBER_OPERATE,memberOperate);
+	}
+
 	void memberOperate(params object[] args)
 	{
 		bool IsSelect = (bool)args[0];

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Basic.Managers;
 
 /// <summary>
 /// Grants an AllHeroPropertyEffect scaled by skill level, then shows buff or debuff text on every
@@ -37,11 +38,11 @@ public class SpawnAllHeroPropertyEffect : SpawnPassiveAbility
                 {
                     if (effect.value < 0)
                     {
-                        MatchManager.instance.PushFrameData(new FFloatText(h, FloatTextType.DEBUFF, "floating_text_dec_speed"));
+                        MatchManager.instance.PushFrameData(new FFloatText(h, FloatTextType.DEBUFF, OTManager.Get("floating_text_dec_speed")));
                     }
                     else if (effect.value > 0)
                     {
-                        MatchManager.instance.PushFrameData(new FFloatText(h, FloatTextType.BUFF, "floating_text_inc_speed"));
+                        MatchManager.instance.PushFrameData(new FFloatText(h, FloatTextType.BUFF, OTManager.Get("floating_text_inc_speed")));
                     }
                 });
                 break;

@@ -12,8 +12,9 @@ public class SpawnMultiHeroPropertyEffect : SpawnPassiveAbility
 		for (var i = 0; i < propertyData.Length ; i++)
 		{
 			var data = propertyData[i];
-			// These keep the default one-turn flag, unlike SpawnHeroPropertyEffect.
 			var effect = matchObject.AddComponent<HeroPropertyEffect>();
+			// Not one-turn, like SpawnHeroPropertyEffect, so the passive bonus is not cleared when a turn ends.
+			effect.isOneTurn = false;
 			effect.fxPos = data.fxPos;
 			effect.fx = data.fxName;
 			effect.property = data.property;

@@ -548,10 +548,10 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
 
 
         float time = 1.0f;
-        // The target is raised 150 units in local space and then changed to world space, because
-        // iTween.MoveTo takes a world position by default.
+        // The target is raised 150 units in the parent's space and then changed to world space
+        // through the parent, because iTween.MoveTo takes a world position by default.
         Vector3 targetPos = new Vector3(rewardObj.transform.localPosition.x, rewardObj.transform.localPosition.y + 150.0f, rewardObj.transform.localPosition.z);
-        Vector3 vec = rewardObj.transform.TransformPoint(targetPos);
+        Vector3 vec = rewardObj.transform.parent.TransformPoint(targetPos);
         iTween.MoveTo(rewardObj, vec, time);
         // The destroy delay matches the tween time, so the copy disappears just as the move ends.
         GameObject.Destroy(rewardObj, time);

@@ -75,8 +75,8 @@ public class TreasureMineTeamPanel : Panel
     }
 
     /// <summary>
-    /// Fills the panel for one team. justCheck only ever hides the reset button and never shows it
-    /// again, so a panel that is reused keeps it hidden after a read-only view.
+    /// Fills the panel for one team. justCheck hides the reset button, otherwise it is shown, so a
+    /// reused panel shows it again for the player's own team.
     /// </summary>
     public void UpdateMineTeam(MineData mineData, MineTeamData teamData, bool justCheck)
     {
@@ -118,6 +118,10 @@ public class TreasureMineTeamPanel : Panel
         if (justCheck)
         {
             _btnReset.gameObject.SetActive(false);
+        }
+        else
+        {
+            _btnReset.gameObject.SetActive(true);
         }
     }
 

@@ -14,8 +14,6 @@ namespace PureMVC.Patterns
         GuildMercenaryData copyTeamMercenary;
         public override void Execute(INotification notification)
         {
-            // _myHeros is logged before the null check below, so a null list fails on the log
-            // line.
             _myHeros = HeroManager.instance.GetTeamHeroIDs((byte)TeamData.Type.Treasure);
             int[] defenceHeroList;
             List<int> tempHeros = new List<int>();
@@ -33,7 +31,7 @@ namespace PureMVC.Patterns
             {
                 copyTeamMercenary = HeroManager.instance.mercenaryData[(byte)TeamData.Type.Treasure];
             }
-            UnityEngine.Debug.LogError("_myHeros count:" + _myHeros.Count);
+            UnityEngine.Debug.LogError("_myHeros count:" + (_myHeros != null ? _myHeros.Count : 0));
             // A mercenary alone is enough to start the fight even when the team has no heroes.
             if (_myHeros != null && (_myHeros.Count > 0 || copyTeamMercenary != null))
             {
