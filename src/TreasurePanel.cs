@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using Basic;
 using Basic.Managers;
-using Facebook.MiniJSON;
-using JsonFx.Json;
 using NetProtocol;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Basic;
-using Basic.Managers;
 using UnityEngine;
 using System.Linq;
 

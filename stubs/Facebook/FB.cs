@@ -1,5 +1,4 @@
-// Stand-in for the Facebook Unity SDK: the FB static class (signed-in user, app events, logged to the console) and
-// the Facebook.MiniJSON namespace that TreasurePanel names but does not call.
+// Stand-in for the Facebook Unity SDK: the FB static class (signed-in user, app events, logged to the console).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,9 +12,4 @@ public static class FB
         if (parameters != null) foreach (var kv in parameters) p += " " + kv.Key + "=" + kv.Value;
         Debug.Log("[fb] " + logEvent + (valueToSum.HasValue ? " " + valueToSum.Value : "") + p);
     }
-}
-
-namespace Facebook.MiniJSON
-{
-    public static class Json { }
 }
