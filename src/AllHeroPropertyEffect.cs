@@ -35,7 +35,7 @@ public class AllHeroPropertyEffect : HeroEffect
     protected override void _Start()
     {
         base._Start();
-        avs = false;
+        oneTurn = false;
         if (!allEffects.ContainsKey(property))
         {
             allEffects.Add(property, new List<AllHeroPropertyEffect>());

@@ -47,8 +47,8 @@ public class HeroPropertyEffect : HeroEffect
         foreach(var item in list)
             if(item != this && item.fx == fx)
                 fx = string.Empty;
-        avr = isDestroyWhenHeroDie;
-        avs = isOneTurn;
+        destroyWhenHeroDie = isDestroyWhenHeroDie;
+        oneTurn = isOneTurn;
         // Black means no tint; any other color tints the actor, and _Dispose restores white.
         if (color != Color.black)
         {

@@ -52,7 +52,7 @@ public class PartnerPropertyEffect : HeroEffect
     protected override void _Start()
     {
         base._Start();
-        avs = false;
+        oneTurn = false;
 		
 		AddPersistentFX(fx, actor);
     }

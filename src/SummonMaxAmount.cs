@@ -26,8 +26,8 @@ public class SummonMaxAmount : HeroEffect
     protected override void _Start()
     {
         base._Start();
-        avr = true;
-        avs = true;
+        destroyWhenHeroDie = true;
+        oneTurn = true;
     }
 
     public void summonPartner(Hero hero)

@@ -83,7 +83,7 @@ public class Hero : MatchBehavior
         if (state == HeroState.DIE) return;
         state = HeroState.DIE;
         health = 0;
-        foreach (var e in GetComponents<HeroEffect>()) if (e.avr) Destroy(e);
+        foreach (var e in GetComponents<HeroEffect>()) if (e.destroyWhenHeroDie) Destroy(e);
         if (die != null) die();
         allHeros.Remove(this);
     }
@@ -97,11 +97,11 @@ public class Hero : MatchBehavior
     protected override void _Destroy() { allHeros.Remove(this); }
 }
 
-/// <summary>Base of the effects on a hero; avr: ends when the hero dies, avs: ends with the turn.</summary>
+/// <summary>Base of the effects on a hero; destroyWhenHeroDie: it ends when the hero dies, oneTurn: it ends with the turn.</summary>
 public class HeroEffect : MatchBehavior
 {
     public EffectPos fxPos;
-    public bool avr, avs;
+    public bool destroyWhenHeroDie, oneTurn;
     int _persistentFX;
     Hero _mHero;
     protected Hero mHero { get { return _mHero ? _mHero : (_mHero = GetComponent<Hero>()); } }
