@@ -71,9 +71,9 @@ public class TreasureDefTeamPanel : Panel
 		_txtLevel.text = teamData.playerLevel.ToString();
 		_txtName.text = teamData.playerName;
 		_txtAtk.text = teamData.power.ToString();
-		MineTplItem item2 = TPLManager.instance.GetMineById(ptData.cfgId);
+		MineTplItem mineTpl = TPLManager.instance.GetMineById(ptData.cfgId);
 		// Mine type 1 shows the coin icon and every other type shows the experience icon.
-		if (item2.type == 1)
+		if (mineTpl.type == (int)TreasureItem.MineType.Gold)
 		{
 			_imgPlunderIcon.spriteName = "New_JL_jingbi";
 		}
@@ -107,7 +107,7 @@ public class TreasureDefTeamPanel : Panel
 
 		ModuleManager.instance.AddAdditionalModule(typeof(FormationModule),new MutualFormation
 		{
-			type = 13,
+			type = FormationTabItem.FormationType.TREASURE,
 			id = ptData.cfgId,
 			onConfirm = delegate() 
 			{

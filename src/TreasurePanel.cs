@@ -122,7 +122,7 @@ public class TreasurePanel : Panel
             // Reset on each pass, so a MENU entry never picks up the template from an earlier MINE
             // entry.
             mineTpl = null;
-			GameObject goIcon = ((Transform)_phalanx.items[i].GetComponent<UISprite>().transform.FindChild("icon")).gameObject;
+			GameObject goIcon = _phalanx.items[i].GetComponent<UISprite>().transform.FindChild("icon").gameObject;
 			goIcon.SetActive(false);
 			switch (_itemDatas[i].type) {
 			case TreasureItem.ItemType.MENU:
@@ -145,7 +145,7 @@ public class TreasurePanel : Panel
 
 			// Template type 1 gets one glow sprite. Every other type gets the second one.
 			if (mineTpl != null) {
-				if(mineTpl.type==1){
+				if(mineTpl.type==(int)TreasureItem.MineType.Gold){
 					spriteName = "New_JL_jinbi faguang";
 				}else{
 					spriteName = "New_JL_yaoji faguang";

@@ -40,13 +40,13 @@ public class TreasureSelectPanel : Panel
     {
         // 2 is the experience treasure kind, and 1 is the gold kind, matching
         // TPLManager.GetMineByType.
-        int type = 2;//2=经验宝藏
+        int type = (int)TreasureItem.MineType.EXP;//2=经验宝藏
         Facade.Instance.SendNotification("SHOW_TREASURETYPEPANEL",type);
     }
 
     private void _OnClickBtnGoldMine(GameObject go)
     {
-        int type = 1;//1=金币宝藏
+        int type = (int)TreasureItem.MineType.Gold;//1=金币宝藏
         Facade.Instance.SendNotification("SHOW_TREASURETYPEPANEL", type);
     }
 

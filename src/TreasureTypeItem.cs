@@ -55,7 +55,7 @@ public class TreasureTypeItem : MonoBehaviour
         TreasureManager.Instance.setMineId = _mineData.id;
 
         // The confirm callback closes both the type and select panels once the team is confirmed.
-        ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation() { type = 12, onConfirm = _OnConfirm });
+        ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation() { type = FormationTabItem.FormationType.TREASURE_MINE, onConfirm = _OnConfirm });
         Hint.Show(OTManager.Get("gui_treasure_mine_ready"));
 	}
 
