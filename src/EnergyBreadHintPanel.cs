@@ -76,18 +76,14 @@ class EnergyBreadHintPanel : MonoBehaviour
 	/// </summary>
 	private string ChangeTimeToString(int changeTime)
 	{
-		string str = string.Empty;
 		int h = changeTime / 3600;
 		int m = (changeTime % 3600) / 60;
 		int s = changeTime % 60;
-		str = string.Format("{0}:{1}:{2}",h.ToString().PadLeft(2,'0'),m.ToString().PadLeft(2,'0'),s.ToString().PadLeft(2,'0'));
-		return str;
+		return string.Format("{0}:{1}:{2}",h.ToString().PadLeft(2,'0'),m.ToString().PadLeft(2,'0'),s.ToString().PadLeft(2,'0'));
 	}
 
 	private string ChangeTimeToString(int h,int m,int s)
 	{
-		string str = string.Empty;
-		str = string.Format("{0}:{1}:{2}",h.ToString().PadLeft(2,'0'),m.ToString().PadLeft(2,'0'),s.ToString().PadLeft(2,'0'));
-		return str;
+		return string.Format("{0}:{1}:{2}",h.ToString().PadLeft(2,'0'),m.ToString().PadLeft(2,'0'),s.ToString().PadLeft(2,'0'));
 	}
 }

@@ -127,9 +127,7 @@ public class FacebookBind : MonoBehaviour
         string HTTP_FLAG = time + param + gameId + serverId + GD_UC_MERCHANTCODE;
         string flag = MD5Util.Encrypt(HTTP_FLAG, true);
 
-        string bindType = bind;
-
-        string HTTPURL = "http://"+GameConfig.IP+":" +GameConfig.BINDPORT+ "/" + bindType + "?";
+        string HTTPURL = "http://"+GameConfig.IP+":" +GameConfig.BINDPORT+ "/" + bind + "?";
 
         try
         {

@@ -35,11 +35,9 @@ public class HeroStatisticsItem : Repeater {
         // Guards the division; a zero or negative score or top score leaves the bar at 0. Example:
         // 300 of 1200 fills to 0.25.
         if (hurt > 0 && maxHurt > 0) {
-            SmoothSlider _SmoothSlider = Pool.GetComponent<SmoothSlider>(barHurt);
-            _SmoothSlider.Do((float)hurt / (float)maxHurt, 1, null, true, false, false);
+            Pool.GetComponent<SmoothSlider>(barHurt).Do((float)hurt / (float)maxHurt, 1, null, true, false, false);
         } else {
-            SmoothSlider _SmoothSlider = Pool.GetComponent<SmoothSlider>(barHurt);
-            _SmoothSlider.Do(0, 1, null, true, false, false);
+            Pool.GetComponent<SmoothSlider>(barHurt).Do(0, 1, null, true, false, false);
         }
     }
 }

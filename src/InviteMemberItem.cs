@@ -41,8 +41,7 @@ public class InviteMemberItem : MonoBehaviour , IAsynPhalanxItem<Get_guild_membe
 
 	void memberOperate(params object[] args)
 	{
-		bool IsSelect = (bool)args[0];
-		_toggle.value = IsSelect;
+		_toggle.value = (bool)args[0];
 	}
 
 	void _InitReference()
@@ -69,7 +68,6 @@ public class InviteMemberItem : MonoBehaviour , IAsynPhalanxItem<Get_guild_membe
 		_imgPlayerIco.spriteName = _data.player_icon.ToString();
 		// The initial check state comes from the shared invite list, not from any earlier toggle
 		// state.
-		bool IsSelect = TreasureManager.Instance.inviteMemberList.Contains(_data.player_id);
-		_toggle.value = IsSelect;
+		_toggle.value = TreasureManager.Instance.inviteMemberList.Contains(_data.player_id);
 	}
 }

@@ -168,8 +168,8 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
             _btnFind = UIUtil.GetComponentByName<UIButton>(ubs, "btnFind");
         }
         {
-            UILabel[] units = GetComponentsInChildren<UILabel>(true);
-            _txtPlunderCost = UIUtil.GetComponentByName<UILabel>(units, "txtPlunder");
+            UILabel[] ls = GetComponentsInChildren<UILabel>(true);
+            _txtPlunderCost = UIUtil.GetComponentByName<UILabel>(ls, "txtPlunder");
 
         }
 
@@ -213,10 +213,10 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
             }
         }
         {
-            UILabel[] units = GetComponentsInChildren<UILabel>(true);
-            _txtResNum = UIUtil.GetComponentByName<UILabel>(units, "txtResNum");
-            _txtSpeed = UIUtil.GetComponentByName<UILabel>(units, "txtSpeed");
-            _txtMineTime = UIUtil.GetComponentByName<UILabel>(units, "txtMineTime");
+            UILabel[] ls = GetComponentsInChildren<UILabel>(true);
+            _txtResNum = UIUtil.GetComponentByName<UILabel>(ls, "txtResNum");
+            _txtSpeed = UIUtil.GetComponentByName<UILabel>(ls, "txtSpeed");
+            _txtMineTime = UIUtil.GetComponentByName<UILabel>(ls, "txtMineTime");
         }
 
         _mineingObj = UIUtil.GetChildByName<Transform>(_mineItem.gameObject, "mineing").gameObject;
@@ -516,9 +516,9 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
             _txtSubNum = UIUtil.GetComponentByName<UILabel>(ls, "txtSubNum");
         }
         {
-            UISprite[] ubs = GetComponentsInChildren<UISprite>(true);
-            _imgResIcon = UIUtil.GetComponentByName<UISprite>(ubs, "imgResIcon");
-            _imgMainIcon = UIUtil.GetComponentByName<UISprite>(ubs, "imgMainIcon");
+            UISprite[] ss = GetComponentsInChildren<UISprite>(true);
+            _imgResIcon = UIUtil.GetComponentByName<UISprite>(ss, "imgResIcon");
+            _imgMainIcon = UIUtil.GetComponentByName<UISprite>(ss, "imgMainIcon");
         }
 
         // The reward object is a hidden template that _OnClickWinObj copies.
@@ -646,7 +646,7 @@ public class TreasureItem : MonoBehaviour,IAsynPhalanxItem<TreasureItem.ItemData
     void _OnClickBtnMine(GameObject go)
     {
         // The VIP level indexes the template table directly, so each level needs an entry.
-        int maxNum = TPLManager.instance.vipTplItems[(int)PlayerManager.me.playerVipLevel].mine_num;
+        int maxNum = TPLManager.instance.vipTplItems[PlayerManager.me.playerVipLevel].mine_num;
 
         MineTreasureData info = TreasureManager.Instance.meTreasureData;
         if (info != null)

@@ -218,8 +218,8 @@ public class WebTownUI : TownUIBase
     {
         // The shine marker depends only on whether an activity with id 1000 is currently in the
         // list.
-        NewActivityManager.GoingActivity newActivityManager = NewActivityManager.instance.activityList.Find(h => h.id == 1000);
-        if (newActivityManager != null)
+        NewActivityManager.GoingActivity activity = NewActivityManager.instance.activityList.Find(h => h.id == 1000);
+        if (activity != null)
         {
             ShineShow.SetActive(true);
         }

@@ -123,7 +123,7 @@ namespace PureMVC.Patterns
                         }
                         else
                         {
-                            Log.Error("[EnterPVPFightCmd:_OnEnterFightComplete] equip pos error");
+                            Log.Error("[EnterTreasureCmd:_OnEnterTreasureFightComplete] equip pos error");
                         }
                     }
                     dotaData.dotaOppData[0].Add(heroData);
