@@ -341,7 +341,7 @@ public class BattleTests
     {
         TestHost.Boot();
         Servers.Program.game.Reset();
-        Plunder(Servers.Program.game.treasure.targets[1]);  // Brann 99000 against our 3300; the win is TreasureTests.Job6
+        Plunder(Servers.Program.game.treasure.targets[1]);  // Brann 99000 against our 3300; the win is TreasureTests.WonFightShowsRewardOnPlunderCard
         Assert.True(TestHost.Logged("[dota] Snatch Lorvara (3 heroes) vs Brann (1 heroes)"));
         Assert.True(TestHost.Logged("[dota] Axe Warrior_1 grade 4: HeroPropertyEffect, RateArmor"));
         Assert.True(TestHost.Logged("[dota] fight over, result 0"));

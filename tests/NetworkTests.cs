@@ -1,4 +1,4 @@
-// Job 25 (the network): each Cmd number's reply type, and ProtocolManager from send to listener.
+// The network: each Cmd number's reply type, and ProtocolManager from send to listener.
 using System;
 using Basic.Managers;
 using Basic.Net.Protocol;

@@ -1,4 +1,4 @@
-// Jobs 22-24 (Facebook bind, app events, platform table) from the start.
+// The Facebook bind, app events and platform table from the start.
 using System;
 using System.IO;
 using Basic.Managers;

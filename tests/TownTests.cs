@@ -1,4 +1,4 @@
-// Jobs 19-21 (town, download gift, item info) from the start, plus the rules behind them.
+// The town, download gift and item info from the start, plus the rules behind them.
 using System;
 using System.IO;
 using UnityEngine;

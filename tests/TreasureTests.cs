@@ -6,7 +6,7 @@ using Servers;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Treasure jobs 1-11 from the start (seed data), then the rules and error paths behind them.</summary>
+/// <summary>The treasure screens from the start (seed data), then the rules and error paths behind them.</summary>
 public class TreasureTests
 {
     const string Card = "TreasurePanel/Scroll/Child/TreasureItem";
@@ -38,7 +38,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job1_ScreenShowsDigsBreadTitleArrowsAndBreadHint()
+    public void ScreenShowsDigsBreadTitleArrowsAndBreadHint()
     {
         Open();
         Assert.Equal(3, Panel1.GetComponentInChildren<AsynPhalanx>().items.Count);
@@ -72,7 +72,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job2_StartDigThroughSelectTypeAndFormation_ThenVipCap()
+    public void StartDigThroughSelectTypeAndFormation_ThenVipCap()
     {
         Open();
         Click(Card + "2/MenuItem/btnMine");
@@ -97,7 +97,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job3_FinishedDigGivesReward_TeamViewAndReset()
+    public void FinishedDigGivesReward_TeamViewAndReset()
     {
         Open();
         GameServer.ClockOffset = TimeSpan.FromSeconds(10);
@@ -138,7 +138,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job4_SearchShowsEffectThenPlunderCardThatExpires()
+    public void SearchShowsEffectThenPlunderCardThatExpires()
     {
         Open();
         var panel = Panel1;
@@ -164,7 +164,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job5_DefenderTeam_BreadUnderTwoOpensBuy_ElsePlunderFormation()
+    public void DefenderTeam_BreadUnderTwoOpensBuy_ElsePlunderFormation()
     {
         Open();
         Click(Card + "2/MenuItem/btnFind");
@@ -192,7 +192,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job6_WonFightShowsRewardOnPlunderCard()
+    public void WonFightShowsRewardOnPlunderCard()
     {
         Open();
         Click(Card + "2/MenuItem/btnFind");
@@ -211,7 +211,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job7_BuyBreadUnderCapThenNothingAtCap()
+    public void BuyBreadUnderCapThenNothingAtCap()
     {
         Open();
         TestHost.Notify("SHOW_EXCHANGEENERGYBREAD");
@@ -226,7 +226,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job8_InviteChosenMembersOrWholeGuild_NeedsGuildAndOneChosen()
+    public void InviteChosenMembersOrWholeGuild_NeedsGuildAndOneChosen()
     {
         Open();
         Click(Card + "1/MineItem/btnInvite2");
@@ -265,7 +265,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job9_InvitedDigShowsOneCardWithSeeHeroAndDispatch()
+    public void InvitedDigShowsOneCardWithSeeHeroAndDispatch()
     {
         Open(8001L);
         Assert.True(Sent(39014) && !Sent(39001));
@@ -286,7 +286,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job10_RecordsClaimShowsClaimed()
+    public void RecordsClaimShowsClaimed()
     {
         Open();
         Click("TreasurePanel/btnRecord");
@@ -303,7 +303,7 @@ public class TreasureTests
     }
 
     [Fact]
-    public void Job11_RulesTextAndClose()
+    public void RulesTextAndClose()
     {
         Open();
         Click("TreasurePanel/btnRule");
