@@ -39,7 +39,7 @@ public class BookTurn { }
 /// <summary>
 /// Stand-in for the battle module: the game's own fight simulation is not in this code. It builds
 /// both sides from the MutualDotaData through HeroUtil.BulidHero (so each hero's passives spawn),
-/// lets the match run fightTime seconds, then ends the fight with DotaNotes.TREASURE_FIGHT_OVER carrying
+/// lets the match run FIGHT_TIME seconds, then ends the fight with DotaNotes.TREASURE_FIGHT_OVER carrying
 /// the result the server gave (TreasureManager.fightResult), as a Treasure_Fight_Result_Up.
 /// </summary>
 public class DotaModule : Basic.Managers.GameModule
